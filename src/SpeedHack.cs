@@ -25,7 +25,7 @@ public class SpeedHack : MonoBehaviour
         ObscuredPrefs.SetInt("HACK", ObscuredPrefs.GetInt("HACK", 0) + 1);
         ObscuredPrefs.Save();
         Time.timeScale = 0;
-        yield return new WaitForSeconds(0.1f); 
+        yield return new WaitForSecondsRealtime(0.1f);
         Application.Quit();
     }
 }

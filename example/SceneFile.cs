@@ -1,0 +1,86 @@
+// What a scene file holds, for the scene builders: objects with their tag, layer and components,
+// prefabs (assets that the scene's scripts instantiate), and Fill, which gives every null field of
+// the scene's scripts what the scene file would: a game component gets the scene's component of
+// that type; GameObject, Text, Image, Transform, Sprite, AudioClip and the like get a blank object
+// named after the field (with its index in an array, "bgGlobal 2"). Missing art is a blank sprite.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Example
+{
+    public static class SceneFile
+    {
+        public static GameObject Object(string name, string tag = "Untagged", params Type[] components)
+        {
+            var go = new GameObject(name) { tag = tag };
+            foreach (var t in components) go.AddComponent(t);
+            return go;
+        }
+
+        public static T Add<T>(string name, string tag = "Untagged") where T : Component => Object(name, tag).AddComponent<T>();
+
+        /// <summary>The scene's camera: tagged MainCamera, orthographic size 5, with an AudioSource.</summary>
+        public static GameObject Camera(params Type[] components) =>
+            Object("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(AudioSource) }.Concat(components).ToArray());
+
+        /// <summary>A prefab: an asset with a tag, a layer and components; it runs nothing until instantiated.</summary>
+        public static GameObject Prefab(string name, string tag = "Untagged", int layer = 0, params Type[] components)
+        {
+            var go = Host.Asset(name);
+            go.tag = tag; go.layer = layer;
+            foreach (var t in components) go.AddComponent(t);
+            return go;
+        }
+
+        /// <summary>
+        /// Fills the null fields of every script of the scene. lengths gives the length of each array
+        /// field by its name ("bgGlobal", or "Type.field" where names clash); inactive names the
+        /// fields whose object the scene file keeps switched off.
+        /// </summary>
+        public static void Fill(Dictionary<string, int> lengths = null, params string[] inactive)
+        {
+            lengths = lengths ?? new Dictionary<string, int>();
+            var scripts = Host.Objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToArray();
+            foreach (var script in scripts)
+                foreach (var f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+                {
+                    if (f.GetValue(script) != null) continue;
+                    object value;
+                    if (f.FieldType.IsArray)
+                    {
+                        if (!lengths.TryGetValue(script.GetType().Name + "." + f.Name, out int n) && !lengths.TryGetValue(f.Name, out n)) n = 0;
+                        var arr = Array.CreateInstance(f.FieldType.GetElementType(), n);
+                        for (int i = 0; i < n; i++) arr.SetValue(Blank(f.FieldType.GetElementType(), f.Name + " " + i, scripts), i);
+                        value = arr;
+                    }
+                    else value = Blank(f.FieldType, f.Name, scripts);
+                    if (value == null) continue;
+                    f.SetValue(script, value);
+                    if (inactive.Contains(f.Name)) Holder(value)?.SetActive(false);
+                }
+        }
+
+        static GameObject Holder(object value) => value as GameObject ?? (value as Component)?.gameObject;
+
+        static object Blank(Type type, string name, MonoBehaviour[] scripts)
+        {
+            if (type == typeof(GameObject)) return new GameObject(name);
+            if (type == typeof(Sprite)) return new Sprite(name);
+            if (type == typeof(AudioClip)) return new AudioClip(name);
+            if (!typeof(Component).IsAssignableFrom(type)) return null;
+            bool engine = type.Namespace != null && type.Namespace.StartsWith("UnityEngine");
+            if (!engine) return scripts.FirstOrDefault(s => type.IsInstanceOfType(s));
+            var go = new GameObject(name);
+            if (type == typeof(Transform)) return go.transform;
+            if (type == typeof(Collider2D)) type = typeof(BoxCollider2D);
+            var c = go.AddComponent(type);
+            if (c is Canvas) go.AddComponent<GraphicRaycaster>();
+            if (c is Graphic) go.AddComponent<RectTransform>();
+            return c;
+        }
+    }
+}

@@ -1,0 +1,91 @@
+// Stand-in for Unity's Transform and RectTransform: position, rotation and scale in a parent chain.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum Space { World, Self }
+
+    public class Transform : Component, IEnumerable
+    {
+        Transform parentValue;
+        internal readonly List<Transform> children = new List<Transform>();
+        public Vector3 localPosition;
+        public Quaternion localRotation = Quaternion.identity;
+        public Vector3 localScale = Vector3.one;
+
+        public Transform parent { get => parentValue; set => SetParent(value); }
+        public Transform root => parentValue == null ? this : parentValue.root;
+        public int childCount => children.Count;
+        public Transform GetChild(int index) => children[index];
+        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
+
+        public void SetParent(Transform p, bool worldPositionStays = true)
+        {
+            Vector3 pos = position, scale = lossyScale;
+            Quaternion rot = rotation;
+            parentValue?.children.Remove(this);
+            parentValue = p;
+            p?.children.Add(this);
+            if (!worldPositionStays) return;
+            rotation = rot;
+            position = pos;
+            Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+            localScale = new Vector3(scale.x / ps.x, scale.y / ps.y, scale.z / ps.z);
+        }
+
+        public Vector3 position
+        {
+            get => parentValue == null ? localPosition : parentValue.position + parentValue.rotation * Vector3.Scale(parentValue.lossyScale, localPosition);
+            set
+            {
+                if (parentValue == null) { localPosition = value; return; }
+                Vector3 ps = parentValue.lossyScale;
+                Vector3 d = Inverse(parentValue.rotation) * (value - parentValue.position);
+                localPosition = new Vector3(d.x / ps.x, d.y / ps.y, d.z / ps.z);
+            }
+        }
+
+        public Quaternion rotation
+        {
+            get => parentValue == null ? localRotation : parentValue.rotation * localRotation;
+            set => localRotation = parentValue == null ? value : Inverse(parentValue.rotation) * value;
+        }
+
+        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
+        public Vector3 lossyScale => parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale);
+        public Vector3 up => rotation * new Vector3(0, 1, 0);
+
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
+            position += relativeTo == Space.World ? translation : rotation * translation;
+
+        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
+        {
+            Quaternion q = Quaternion.Euler(eulers);
+            localRotation = relativeTo == Space.Self ? localRotation * q : Inverse(rotation) * q * rotation * localRotation;
+        }
+
+        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
+
+        static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
+
+        internal IEnumerable<Transform> SelfAndParents()
+        {
+            for (Transform t = this; t != null; t = t.parentValue) yield return t;
+        }
+
+        internal IEnumerable<Transform> SelfAndDescendants()
+        {
+            yield return this;
+            foreach (Transform c in children.ToArray())
+                foreach (Transform d in c.SelfAndDescendants()) yield return d;
+        }
+    }
+
+    public class RectTransform : Transform
+    {
+        public Vector2 sizeDelta = new Vector2(100, 100);
+        public Vector2 anchoredPosition { get => localPosition; set => localPosition = value; }
+    }
+}

@@ -1,0 +1,52 @@
+// The tests' shared start: each test gets its own prefs file and a new start of the engine
+// stand-in with the example's scenes; Run feeds the example's commands and returns what they print.
+using System;
+using System.Globalization;
+using System.IO;
+using CodeStage.AntiCheat.Detectors;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+    readonly string prefsFile = Path.GetTempFileName();
+    readonly TextWriter console = Console.Out;
+    readonly CultureInfo culture = CultureInfo.CurrentUICulture;
+    readonly Func<double> wallClock = SpeedHackDetector.wallClock, monotonicClock = SpeedHackDetector.monotonicClock;
+    protected readonly StringWriter log = new StringWriter();
+
+    protected GameTest()
+    {
+        Environment.SetEnvironmentVariable("OBSCURED_PREFS", prefsFile);
+        Console.SetOut(log);
+        Start();
+    }
+
+    /// <summary>A new start of the game on the same prefs file.</summary>
+    protected void Start()
+    {
+        Host.Reset();
+        Scenes.Register();
+    }
+
+    /// <summary>Runs the example's commands, one a line, and returns what they printed.</summary>
+    protected string Run(params string[] lines)
+    {
+        var output = new StringWriter();
+        var commands = new Commands(output);
+        foreach (var line in lines) commands.Run(line);
+        return output.ToString();
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        CultureInfo.CurrentUICulture = culture;
+        SpeedHackDetector.wallClock = wallClock;
+        SpeedHackDetector.monotonicClock = monotonicClock;
+        File.Delete(prefsFile);
+    }
+}
