@@ -87,7 +87,7 @@ namespace Example
             foreach (var o in live)
             {
                 var text = o.GetComponent<Text>();
-                if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) output.WriteLine(o.name + ": " + text.text);
+                if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) output.WriteLine(o.name + ": " + text.text.Replace("\n", " / "));
                 var image = o.GetComponent<Image>();
                 if (image != null && image.enabled && image.sprite != null) output.WriteLine(o.name + " [" + image.sprite.name + "]");
                 var sr = o.GetComponent<SpriteRenderer>();

@@ -38,8 +38,8 @@ namespace Example
 
         /// <summary>
         /// Fills the null fields of every script of the scene. lengths gives the length of each array
-        /// field by its name ("bgGlobal", or "Type.field" where names clash); inactive names the
-        /// fields whose object the scene file keeps switched off.
+        /// field by its name ("bgGlobal", or "Type.field" where names clash); inactive names, the same
+        /// way, the fields whose objects the scene file keeps switched off.
         /// </summary>
         public static void Fill(Dictionary<string, int> lengths = null, params string[] inactive)
         {
@@ -49,38 +49,41 @@ namespace Example
                 foreach (var f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
                 {
                     if (f.GetValue(script) != null) continue;
-                    object value;
-                    if (f.FieldType.IsArray)
+                    string full = script.GetType().Name + "." + f.Name;
+                    bool off = inactive.Contains(full) || inactive.Contains(f.Name);
+                    Type element = f.FieldType.GetElementType();
+                    if (element != null && typeof(UnityEngine.Object).IsAssignableFrom(element))
                     {
-                        if (!lengths.TryGetValue(script.GetType().Name + "." + f.Name, out int n) && !lengths.TryGetValue(f.Name, out n)) n = 0;
-                        var arr = Array.CreateInstance(f.FieldType.GetElementType(), n);
-                        for (int i = 0; i < n; i++) arr.SetValue(Blank(f.FieldType.GetElementType(), f.Name + " " + i, scripts), i);
-                        value = arr;
+                        if (!lengths.TryGetValue(full, out int n) && !lengths.TryGetValue(f.Name, out n)) n = 0;
+                        var arr = Array.CreateInstance(element, n);
+                        for (int i = 0; i < n; i++) arr.SetValue(Blank(element, f.Name + " " + i, scripts, off), i);
+                        f.SetValue(script, arr);
                     }
-                    else value = Blank(f.FieldType, f.Name, scripts);
-                    if (value == null) continue;
-                    f.SetValue(script, value);
-                    if (inactive.Contains(f.Name)) Holder(value)?.SetActive(false);
+                    else if (element == null && Blank(f.FieldType, f.Name, scripts, off) is object value) f.SetValue(script, value);
                 }
         }
 
-        static GameObject Holder(object value) => value as GameObject ?? (value as Component)?.gameObject;
-
-        static object Blank(Type type, string name, MonoBehaviour[] scripts)
+        // A collider field is a reference the script finds at run time: the scene file leaves it empty.
+        static object Blank(Type type, string name, MonoBehaviour[] scripts, bool off)
         {
-            if (type == typeof(GameObject)) return new GameObject(name);
             if (type == typeof(Sprite)) return new Sprite(name);
             if (type == typeof(AudioClip)) return new AudioClip(name);
-            if (!typeof(Component).IsAssignableFrom(type)) return null;
-            bool engine = type.Namespace != null && type.Namespace.StartsWith("UnityEngine");
-            if (!engine) return scripts.FirstOrDefault(s => type.IsInstanceOfType(s));
-            var go = new GameObject(name);
+            if (type == typeof(GameObject)) return BlankObject(name, off);
+            if (!typeof(Component).IsAssignableFrom(type) || typeof(Collider2D).IsAssignableFrom(type)) return null;
+            if (type.Namespace == null || !type.Namespace.StartsWith("UnityEngine")) return scripts.FirstOrDefault(s => type.IsInstanceOfType(s));
+            var go = BlankObject(name, off);
             if (type == typeof(Transform)) return go.transform;
-            if (type == typeof(Collider2D)) type = typeof(BoxCollider2D);
             var c = go.AddComponent(type);
             if (c is Canvas) go.AddComponent<GraphicRaycaster>();
             if (c is Graphic) go.AddComponent<RectTransform>();
             return c;
+        }
+
+        static GameObject BlankObject(string name, bool off)
+        {
+            var go = new GameObject(name);
+            go.SetActive(!off);
+            return go;
         }
     }
 }

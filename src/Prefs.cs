@@ -1,7 +1,8 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using SHA256;
+using SmartLocalization;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 
@@ -430,5 +431,167 @@ public partial class Prefs : MonoBehaviour
         levelText[arr].text = "LV " + ((int)num + 1).ToString();
 
 
+    }
+    public void CountPlus(string tag, int num)
+    {
+        ObscuredInt count = ObscuredPrefs.GetInt(tag, 0);
+        count += num;
+        ObscuredPrefs.SetInt(tag, count);
+        ObscuredPrefs.Save();
+    }
+
+    public void CountSub(string tag, int num)
+    {
+        ObscuredInt count = ObscuredPrefs.GetInt(tag, 0);
+        count -= num;
+        ObscuredPrefs.SetInt(tag, count);
+        ObscuredPrefs.Save();
+    }
+
+    public void CountPlusLong(string tag, long num)
+    {
+        ObscuredLong count = ObscuredPrefs.GetLong(tag, 0);
+        count += num;
+        ObscuredPrefs.SetLong(tag, count);
+        ObscuredPrefs.Save();
+    }
+
+    public void CountSubLong(string tag, long num)
+    {
+        ObscuredLong count = ObscuredPrefs.GetLong(tag, 0);
+        count -= num;
+        ObscuredPrefs.SetLong(tag, count);
+        ObscuredPrefs.Save();
+    }
+
+    public void CoinTextUpdate()
+    {
+        coinText.text = ObscuredPrefs.GetLong("COIN", 0).ToString("n0");
+    }
+
+    public void RubyTextUpdate()
+    {
+        rubyText.text = ObscuredPrefs.GetInt("RUBY", 0).ToString("n0");
+    }
+
+    /// <summary>
+    /// Puts the saved stars back: "Shuriken" + i copies of shurikenPrefab[i], spread over the
+    /// middle of the screen.
+    /// </summary>
+    void ShurikenCreate()
+    {
+        for (int i = 0; i < shurikenPrefab.Length; i++)
+        {
+            ObscuredInt count = ObscuredPrefs.GetInt("Shuriken" + i, 0);
+            for (int j = 0; j < count; j++)
+            {
+                Vector2 newPos = new Vector2(Random.Range(-pos.x, pos.x) * 0.7f, Random.Range(-pos.y, pos.y) * 0.4f);
+                shurikenList.Add(Instantiate(shurikenPrefab[i], newPos, Quaternion.identity) as GameObject);
+                shurikenCount++;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The price of each level 0..99 of each star: 100 x the star's damage x (level + 1).
+    /// </summary>
+    void ShurikenPrice()
+    {
+        ShurikenCoin0 = PriceTable(0); ShurikenCoin1 = PriceTable(1); ShurikenCoin2 = PriceTable(2); ShurikenCoin3 = PriceTable(3);
+        ShurikenCoin4 = PriceTable(4); ShurikenCoin5 = PriceTable(5); ShurikenCoin6 = PriceTable(6); ShurikenCoin7 = PriceTable(7);
+        ShurikenCoin8 = PriceTable(8); ShurikenCoin9 = PriceTable(9); ShurikenCoin10 = PriceTable(10); ShurikenCoin11 = PriceTable(11);
+        ShurikenCoin12 = PriceTable(12); ShurikenCoin13 = PriceTable(13); ShurikenCoin14 = PriceTable(14); ShurikenCoin15 = PriceTable(15);
+        ShurikenCoin16 = PriceTable(16); ShurikenCoin17 = PriceTable(17); ShurikenCoin18 = PriceTable(18); ShurikenCoin19 = PriceTable(19);
+        ShurikenCoin20 = PriceTable(20); ShurikenCoin21 = PriceTable(21); ShurikenCoin22 = PriceTable(22); ShurikenCoin23 = PriceTable(23);
+        ShurikenCoin24 = PriceTable(24); ShurikenCoin25 = PriceTable(25); ShurikenCoin26 = PriceTable(26); ShurikenCoin27 = PriceTable(27);
+    }
+
+    ObscuredLong[] PriceTable(int kind)
+    {
+        ObscuredLong[] price = new ObscuredLong[100];
+        for (int level = 0; level < price.Length; level++)
+        {
+            price[level] = 100 * damage[kind] * (level + 1);
+        }
+        return price;
+    }
+
+    public void ShurikenCountText()
+    {
+        shurikenCountText.text = shurikenCount + " / " + (ObscuredPrefs.GetInt("SHURIKENMAXCOUNT", 5) + ObscuredPrefs.GetInt("SHURIKENMAXCOUNTRUBY", 0));
+    }
+
+    /// <summary>
+    /// The magnet: pulls two stars of one kind together and merges them. The pair is marked
+    /// isMargnet while it moves, so drag and merge leave it alone.
+    /// </summary>
+    public void ShurikenList()
+    {
+        if (!im.isMargnetOnOff || isMargnetStart)
+        {
+            return;
+        }
+        for (int i = 0; i < shurikenList.Count; i++)
+        {
+            for (int j = i + 1; j < shurikenList.Count; j++)
+            {
+                GameObject a = shurikenList[i];
+                GameObject b = shurikenList[j];
+                if (a != null && b != null && a.tag == b.tag && a.tag != "Shuriken27"
+                    && !a.GetComponent<MainShurikenCtrl>().isMargnet && !b.GetComponent<MainShurikenCtrl>().isMargnet)
+                {
+                    same[0] = a;
+                    same[1] = b;
+                    StartCoroutine(MargnetMove());
+                    return;
+                }
+            }
+        }
+    }
+
+    IEnumerator MargnetMove()
+    {
+        isMargnetStart = true;
+        Vector2 center = (same[0].transform.position + same[1].transform.position) / 2;
+        margnet.transform.position = center;
+        margnet.SetActive(true);
+        for (int i = 0; i < 2; i++)
+        {
+            same[i].GetComponent<MainShurikenCtrl>().isMargnet = true;
+            same[i].transform.DOKill();
+            same[i].transform.DOMove(center, 0.5f);
+        }
+        yield return new WaitForSeconds(0.5f);
+        margnet.SetActive(false);
+
+        for (int a = 0; a < shurikenPrefab.Length; a++)
+        {
+            if (shurikenPrefab[a].tag == same[0].tag)
+            {
+                msm.RemoveShuriken(same[0]);
+                msm.RemoveShuriken(same[1]);
+                msm.FastGrowStart(a, center);
+                break;
+            }
+        }
+        same[0] = null;
+        same[1] = null;
+        isMargnetStart = false;
+    }
+
+    public void FullLevelShurikenInfoText(Text txt, int level, long damage, int arr)
+    {
+        txt.text = "<size=40>" + shurikenName[arr] + "</size>" + "\n" + LanguageManager.Instance.GetTextValue("DAMAGE") + " : " + (damage + damage * level)
+            + "\n" + LanguageManager.Instance.GetTextValue("HITS") + " : " + (3 + (level + 1) / 20);
+    }
+
+    public void FullLevelShurikenPriceText(Text txt, long coin)
+    {
+        ShurikenPriceText(txt, coin);
+    }
+
+    public void FullLevelShurikenPersentText(Text txt, string prf)
+    {
+        ShurikenPersentText(txt, prf);
     }
 }

@@ -3,6 +3,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using CodeStage.AntiCheat.Detectors;
 using Example;
 using UnityEngine;
@@ -40,6 +41,15 @@ public abstract class GameTest : IDisposable
         foreach (var line in lines) commands.Run(line);
         return output.ToString();
     }
+
+    /// <summary>The live component of that type in the scene.</summary>
+    protected static T Find<T>() => Host.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).First(c => c != null);
+
+    /// <summary>The live stars on the field, of one kind or of all.</summary>
+    protected static GameObject[] Stars(string tag = null) => Host.Objects
+        .Where(o => o.activeInHierarchy && o.tag.StartsWith("Shuriken") && (tag == null || o.tag == tag)).ToArray();
+
+    protected static string At(GameObject o) => FormattableString.Invariant($"{o.transform.position.x} {o.transform.position.y}");
 
     public void Dispose()
     {

@@ -46,6 +46,11 @@ namespace UnityEngine
         internal static void Reset() { EndFrame(); held = false; mousePosition = Vector3.zero; }
     }
 
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier => Environment.MachineName;
+    }
+
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;

@@ -1,5 +1,7 @@
 // Stand-in for Unity's renderers, sprites, sound and animation: plain holders of the values the
 // scripts set. Nothing is drawn or played.
+using System;
+
 namespace UnityEngine
 {
     public class Sprite : Object
@@ -33,7 +35,8 @@ namespace UnityEngine
 
         public void Play() => isPlaying = true;
         public void Pause() => isPlaying = false;
-        public void PlayOneShot(AudioClip oneShot) { }
+        public void UnPause() => isPlaying = true;
+        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1) { }
     }
 
     public class Animator : Behaviour { }
@@ -47,11 +50,14 @@ namespace UnityEngine
     }
 }
 
+namespace UnityEngine.Events { }
+
 namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
+        public bool raycastTarget = true;
     }
 
     public class Text : Graphic
@@ -62,7 +68,10 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
+        float fill = 1;
+
+        /// <summary>Kept within 0..1, as Unity clamps it.</summary>
+        public float fillAmount { get => fill; set => fill = Math.Clamp(value, 0, 1); }
     }
 
     public class Button : Behaviour

@@ -167,6 +167,8 @@ namespace UnityEngine
             coroutines.Clear();
         }
 
+        public bool useGUILayout = true;
+
         public static void print(object message) => Debug.Log(message);
     }
 

@@ -1,0 +1,28 @@
+// Stand-in for the game's AdMob ad component (the scene object "Admob"), ads not rebuilt: it shows a
+// banner from Start, counts the interstitials AdmobShow shows, and AdmobStop takes the banner off
+// (the no-ads purchase). Nothing is shown and nothing is fetched.
+using UnityEngine;
+
+public class AdMob : MonoBehaviour
+{
+    /// <summary>How many interstitials have been shown.</summary>
+    public int interstitialsShown;
+
+    /// <summary>True while the banner is showing.</summary>
+    public bool bannerShown;
+
+    void Start()
+    {
+        bannerShown = true;
+    }
+
+    public void AdmobShow()
+    {
+        interstitialsShown++;
+    }
+
+    public void AdmobStop()
+    {
+        bannerShown = false;
+    }
+}
