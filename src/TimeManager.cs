@@ -44,21 +44,20 @@ public class TimeManager : MonoBehaviour
 
     void Awake()
     {
-        // The cooldown defaults are the ones GoogleManager's cloud save reads.
         RankTimeCount = ObscuredPrefs.GetInt("RankTimeCount", 0);
         ReviewTimeCount = ObscuredPrefs.GetInt("ReviewTimeCount", 0);
         basic = ObscuredPrefs.GetInt("QuestBasicTimeCount", 0);
         intermediate = ObscuredPrefs.GetInt("QuestIntermediateTimeCount", 0);
         advanced = ObscuredPrefs.GetInt("QuestAdvancedTimeCount", 0);
         CloudTime = ObscuredPrefs.GetInt("CloudTime", 0);
-        MiniGameTime = ObscuredPrefs.GetInt("MiniGameTime", 600);
-        BossTime0 = ObscuredPrefs.GetInt("ShieldSlimeBossTime", 600);
-        BossTime1 = ObscuredPrefs.GetInt("SlimeBossTime", 600);
-        BossTime2 = ObscuredPrefs.GetInt("DinoBossTime", 600);
-        BossTime3 = ObscuredPrefs.GetInt("HideDinoBossTime", 600);
-        BossTime4 = ObscuredPrefs.GetInt("ChangeMonBossTime", 600);
-        BossTime5 = ObscuredPrefs.GetInt("AlienBossTime", 600);
-        BossTime6 = ObscuredPrefs.GetInt("WhaleBossTime", 600);
+        MiniGameTime = ObscuredPrefs.GetInt("MiniGameTime", 0);
+        BossTime0 = ObscuredPrefs.GetInt("ShieldSlimeBossTime", 0);
+        BossTime1 = ObscuredPrefs.GetInt("SlimeBossTime", 0);
+        BossTime2 = ObscuredPrefs.GetInt("DinoBossTime", 0);
+        BossTime3 = ObscuredPrefs.GetInt("HideDinoBossTime", 0);
+        BossTime4 = ObscuredPrefs.GetInt("ChangeMonBossTime", 0);
+        BossTime5 = ObscuredPrefs.GetInt("AlienBossTime", 0);
+        BossTime6 = ObscuredPrefs.GetInt("WhaleBossTime", 0);
         StartCoroutine(TimeCount());
     }
 

@@ -53,6 +53,8 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
+        // The scripts' OnDisable saves go to this test's own file.
+        Host.Reset();
         Console.SetOut(console);
         CultureInfo.CurrentUICulture = culture;
         SpeedHackDetector.wallClock = wallClock;
