@@ -173,7 +173,7 @@ public class ShurikenMove : MonoBehaviour
     /// </summary>
     public void Move(Vector2 delta, int randomNum)
     {
-        transform.Translate(delta * Time.deltaTime * attackSpeed);
+        transform.Translate(delta * Time.deltaTime * attackSpeed, Space.World);
         if (randomNum == 1)
         {
             transform.Rotate(Vector3.back * 1000f * Time.deltaTime);
