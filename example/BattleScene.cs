@@ -25,8 +25,8 @@ namespace Example
             bm.uiSp = Pool("UiPool", Prefab("DamageText", "Untagged", 0, typeof(Text)));
             bm.coinSp = Pool("CoinPool", Prefab("coin", "Untagged", 0, typeof(SpriteRenderer)));
             bm.coinSp.prefabs[0].GetComponent<SpriteRenderer>().sprite = new Sprite("coin");
-            // The monsters: hp = 5 * 2^(i/2) rounded down, doubling every two kinds as the star
-            // damage table does; coin = 10 * (i + 1).
+            // The monsters, 1.5 units wide: hp = 5 * 2^(i/2) rounded down, doubling every two kinds
+            // as the star damage table does; coin = 10 * (i + 1).
             bm.monster = new Transform[48];
             for (int i = 0; i < 48; i++)
             {

@@ -133,7 +133,7 @@ public class Monster : MonoBehaviour
             bm.bp.CountPlus("QuestAdvancedMonsterCount", 1);
             bm.bp.CountPlus("RankMonsterCount", 1);
             bm.CoinCreate(tr.position, coin, coinPersent + goldcoinPersent + artifactCoin);
-            // Run here, so a despawn of the whole wave first also ends it.
+            // Started on this monster, so it ends with it when the next wave's despawn comes first.
             StartCoroutine(bm.ObjSetActiveFalse(tr));
             if (bm.monsterList.Count == 0)
             {
