@@ -79,7 +79,7 @@ namespace Example
             Host.Frame();
         }
 
-        /// <summary>What the screen shows: texts, pictures and what can be touched.</summary>
+        /// <summary>What the screen shows: texts, pictures (with the fill of a part-filled bar) and what can be touched.</summary>
         public void Show()
         {
             output.WriteLine("== " + Host.SceneName);
@@ -89,7 +89,8 @@ namespace Example
                 var text = o.GetComponent<Text>();
                 if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) output.WriteLine(o.name + ": " + text.text.Replace("\n", " / "));
                 var image = o.GetComponent<Image>();
-                if (image != null && image.enabled && image.sprite != null) output.WriteLine(o.name + " [" + image.sprite.name + "]");
+                if (image != null && image.enabled && image.sprite != null)
+                    output.WriteLine(o.name + " [" + image.sprite.name + "]" + (image.fillAmount < 1 ? " " + (image.fillAmount * 100).ToString("0.#", inv) + "%" : ""));
                 var sr = o.GetComponent<SpriteRenderer>();
                 if (sr != null && sr.enabled && sr.sprite != null) output.WriteLine(o.name + " [" + sr.sprite.name + "]");
             }

@@ -7,7 +7,6 @@ using LitJson;
 using System.Security.Cryptography;
 using UnityEngine.UI;
 using System;
-using UnityEngine.SocialPlatforms.GameCenter;
 
 /// <summary>
 /// Minor enemy in the boss fight. It wanders the arena, takes damage only from objects tagged

@@ -123,6 +123,7 @@ public class BossShurikenMove : MonoBehaviour
             bm.ParticleCreate(transform.position);
             bm.shurikenList.Remove(this.transform);
             bm.MonsterShurikenRemoveQues();
+            bm.DespawnObj(this.transform);
         }
         if (coll.gameObject.layer == LayerMask.NameToLayer("Monster"))
         {
