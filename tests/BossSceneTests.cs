@@ -30,12 +30,15 @@ public class BossSceneTests : GameTest
     }
 
     [Fact]
-    public void AStarFliesHitsTurnsAtTheWallBackToTheBossUntilItsHitsAreUsed()
+    public void AStarFliesHitsTurnsToTheNextMonsterOrAtTheWallBackUntilItsHitsAreUsed()
     {
         Enter("BossScene", "Shuriken0", 2);
         var star = Stars()[0];
         var move = star.GetComponent<BossShurikenMove>();
         Assert.Equal(3, move.attackCount);
+        Run("drag " + At(star) + " -1 -4.5", "wait 0.5");
+        Assert.Equal(-4.5f, star.transform.position.y, 3);
+        Assert.False(move.isStart);
         Throw(star, Live("ShieldSlime")[0].transform.position);
         Run("wait 0.6");
         Assert.Equal(LayerMask.NameToLayer("FlyAfter"), star.layer);
@@ -46,6 +49,17 @@ public class BossSceneTests : GameTest
         Run("wait 3");
         Assert.False(star.activeSelf);
         Assert.Single(Bm.shurikenList);
+
+        Start();
+        ObscuredPrefs.SetInt("Shuriken0", 0);
+        Enter("BossScene2", "Shuriken27", 1, 99);
+        Find<SlimeMonster>().HitDamage(1000, null);
+        Run("wait 0.7");
+        var pair = Host.Objects.Where(o => o.activeInHierarchy && o.GetComponent<SlimeMonster>() != null).Select(o => o.GetComponent<BoxCollider2D>()).ToArray();
+        Throw(Stars()[0], pair[0].transform.position);
+        Run("wait 0.8");
+        Assert.All(pair, c => Assert.False(c.enabled));
+        Assert.Equal(6, Stars()[0].GetComponent<BossShurikenMove>().attackCount);
     }
 
     [Fact]
@@ -97,24 +111,27 @@ public class BossSceneTests : GameTest
         Assert.StartsWith("COOLTIME 09:5", Find<BossTimeManager>().bossTimeText[2].text);
     }
 
-    // Upgrades: damage 10% + gold 5% + artifacts 3% + 2%, so 1000 becomes 1200; a sure critical
-    // (artifact 100%) adds 40% + 6% + 4%: 1800. The HP artifact cuts the boss's hp by 10%.
+    // Upgrades: damage 10% + gold 5% + artifacts 3% + 2% (+ 200% with AttackDouble), so 1000 becomes
+    // 1200 (3200); a critical (sure with the artifact at 100%) adds 40% + 6% + 4%. The HP artifact
+    // cuts the boss's hp by 10%.
     [Theory]
-    [InlineData("BossScene3", "DinoBossMonster", 600000, 250000, "DinoBoss")]
-    [InlineData("BossScene4", "HideDinoMonster", 7350000, 500000, "HideDinoBoss")]
-    [InlineData("BossScene5", "ChangeMon", 11462800, 800000, "ChangeMonBoss")]
-    [InlineData("BossScene6", "AlienBossMonster", 18547200, 1500000, "AlienBoss")]
-    [InlineData("BossScene7", "WhaleBossMonster", 373650000, 2000000, "WhaleBoss")]
-    public void EachBossTakesUpgradedCriticalDamageOnItsCutHpAndPaysItsRewardAtDeath(string scene, string type, long hp, long coin, string key)
+    [InlineData("BossScene3", "DinoBossMonster", 600000, 250000, "DinoBoss", 100, false, 1800)]
+    [InlineData("BossScene4", "HideDinoMonster", 7350000, 500000, "HideDinoBoss", 0, false, 1200)]
+    [InlineData("BossScene5", "ChangeMon", 11462800, 800000, "ChangeMonBoss", 100, true, 4800)]
+    [InlineData("BossScene6", "AlienBossMonster", 18547200, 1500000, "AlienBoss", 0, true, 3200)]
+    [InlineData("BossScene7", "WhaleBossMonster", 373650000, 2000000, "WhaleBoss", 100, false, 1800)]
+    public void EachBossTakesUpgradedDamageOnItsCutHpAndPaysItsRewardAtDeath(string scene, string type, long hp, long coin, string key, int critical, bool twice, long damage)
     {
         foreach (var (k, v) in new[] { ("damagePersentPRICE", 2), ("golddamagePersentPRICE", 5), ("ArtifactDamage", 3), ("ArtifactPublicDamage", 2),
-            ("ArtifactCriticalPersent", 100), ("criticalDamagePRICE", 5), ("goldcriticalDamagePRICE", 2), ("ArtifactCriticalDamage", 4), ("ArtifactMonsterHp", 10) })
+            ("ArtifactCriticalPersent", critical), ("criticalDamagePRICE", 5), ("goldcriticalDamagePRICE", 2), ("ArtifactCriticalDamage", 4), ("ArtifactMonsterHp", 10) })
             ObscuredPrefs.SetInt(k, v);
+        ObscuredPrefs.SetBool("AttackDouble", twice);
         Run("load " + scene, "wait 4");
         var boss = Boss(type);
         boss.HitDamage(1000L, (Collider2D)null);
-        Assert.Equal((hp - hp / 10 - 1800) / (float)(hp - hp / 10), (float)boss.hpBar[1].fillAmount, 5);
-        Assert.Contains("DamageText(Clone): 1800", Run("show"));
+        Assert.Equal((hp - hp / 10 - damage) / (float)(hp - hp / 10), (float)boss.hpBar[1].fillAmount, 5);
+        Assert.Contains("DamageText(Clone): " + damage, Run("show"));
+        Assert.Equal(critical > 0 ? new Color(1, 30f / 255f, 30f / 255f) : Color.white, Find<BossManager>().uiSp.First().GetComponent<UnityEngine.UI.Text>().color);
         Assert.Contains(Find<BattleAudioPool>().audioSources, a => a.isPlaying);
         Assert.False(Bm.victoryUi.activeSelf);
 
