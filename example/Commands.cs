@@ -79,20 +79,21 @@ namespace Example
             Host.Frame();
         }
 
-        /// <summary>What the screen shows: texts, pictures (with the fill of a part-filled bar) and what can be touched.</summary>
+        /// <summary>What the screen shows: texts, pictures that are not faded out (with the fill of a part-filled bar) and what can be touched.</summary>
         public void Show()
         {
             output.WriteLine("== " + Host.SceneName);
             var live = Host.Objects.Where(o => o.activeInHierarchy).ToArray();
             foreach (var o in live)
             {
+                if (o.GetComponentInParent<CanvasGroup>() is CanvasGroup group && group.alpha == 0) continue;
                 var text = o.GetComponent<Text>();
                 if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) output.WriteLine(o.name + ": " + text.text.Replace("\n", " / "));
                 var image = o.GetComponent<Image>();
                 if (image != null && image.enabled && image.sprite != null)
                     output.WriteLine(o.name + " [" + image.sprite.name + "]" + (image.fillAmount < 1 ? " " + (image.fillAmount * 100).ToString("0.#", inv) + "%" : ""));
                 var sr = o.GetComponent<SpriteRenderer>();
-                if (sr != null && sr.enabled && sr.sprite != null) output.WriteLine(o.name + " [" + sr.sprite.name + "]");
+                if (sr != null && sr.enabled && sr.sprite != null && sr.color.a > 0) output.WriteLine(o.name + " [" + sr.sprite.name + "]");
             }
             foreach (var o in live)
                 if (o.GetComponent<Collider2D>() is Collider2D c && c.enabled)
