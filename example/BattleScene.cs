@@ -38,14 +38,7 @@ namespace Example
                 bm.monster[i] = m.transform;
             }
             bm.monsterSp = Pool("MonsterPool", bm.monster.Select(t => t.gameObject).ToArray());
-            // Walls just outside the screen, so a star that misses turns back at a monster.
-            foreach (var (x, y, w, h) in new[] { (-3.3f, 0f, 1f, 12f), (3.3f, 0f, 1f, 12f), (0f, 5.5f, 8f, 1f), (0f, -5.5f, 8f, 1f) })
-            {
-                var wall = Object("Wall", "Untagged", typeof(BoxCollider2D));
-                wall.layer = LayerMask.NameToLayer("Wall");
-                wall.transform.position = new Vector3(x, y, 0);
-                wall.transform.localScale = new Vector3(w, h, 1);
-            }
+            Walls();
 
             Fill(new Dictionary<string, int> { ["autoAttackOnOffSp"] = 2, ["bgUp"] = 6, ["bgDown"] = 6 },
                 "tutorial", "resultPopup", "backUi", "backUi2");
@@ -58,13 +51,6 @@ namespace Example
                 t.transform.SetParent(bm.backUi2.transform);
             bm.autoAttack.sprite = bm.autoAttackOnOffSp[0];
             bm.coinDoubleCanvas.alpha = 0.5f;
-        }
-
-        static SpawnPool Pool(string name, params GameObject[] prefabs)
-        {
-            var pool = Add<SpawnPool>(name);
-            pool.prefabs.AddRange(prefabs.Select(p => p.transform));
-            return pool;
         }
     }
 }

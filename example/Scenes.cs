@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using PathologicalGames;
 using UnityEngine;
 using UnityEngine.UI;
 using static Example.SceneFile;
@@ -39,9 +40,29 @@ namespace Example
             {
                 stars[i] = Prefab("Shuriken_" + i, "Shuriken" + i, 0, new[] { typeof(SpriteRenderer), typeof(CircleCollider2D) }.Concat(components).ToArray());
                 stars[i].GetComponent<SpriteRenderer>().sprite = new Sprite("Shuriken" + i);
-                stars[i].GetComponent<CircleCollider2D>().radius = 0.3f;
+                // Laid out 0.3 apart in the battle trays, each star takes the touches within 0.14 of it.
+                stars[i].GetComponent<CircleCollider2D>().radius = 0.14f;
             }
             return stars;
+        }
+
+        static SpawnPool Pool(string name, params GameObject[] prefabs)
+        {
+            var pool = Add<SpawnPool>(name);
+            pool.prefabs.AddRange(prefabs.Select(p => p.transform));
+            return pool;
+        }
+
+        /// <summary>Walls just outside the screen, where a star that misses turns to the next monster.</summary>
+        static void Walls()
+        {
+            foreach (var (x, y, w, h) in new[] { (-3.3f, 0f, 1f, 12f), (3.3f, 0f, 1f, 12f), (0f, 5.5f, 8f, 1f), (0f, -5.5f, 8f, 1f) })
+            {
+                var wall = Object("Wall", "Untagged", typeof(BoxCollider2D));
+                wall.layer = LayerMask.NameToLayer("Wall");
+                wall.transform.position = new Vector3(x, y, 0);
+                wall.transform.localScale = new Vector3(w, h, 1);
+            }
         }
 
         static void LoadingScene()

@@ -73,12 +73,13 @@ public class BattleSceneTests : GameTest
         ObscuredPrefs.SetInt("coinPersentPRICE", 5);
         ObscuredPrefs.SetInt("ArtifactCoin", 30);
         ObscuredPrefs.SetBool("ADS0", true);
-        Enter(8, false, ("Shuriken3", 1));
-        Run("drag " + At(Stars().Single()) + " -0.8 -2", "wait 0.4");
-        // (7 + 7 * level 1) + 50% = 21, then the 40% crit: 29, in red.
+        Enter(8, false, ("Shuriken3", 2));
+        Run("drag " + At(Stars()[0]) + " -0.8 -2", "wait 0.4");
+        // (7 + 7 * level 1) + 50% = 21, then the 40% crit: 29, in red; a star has three hits.
         var texts = Live("DamageText").Select(t => t.GetComponent<Text>()).ToArray();
-        Assert.Equal(6, texts.Length);
+        Assert.Equal(3, texts.Length);
         Assert.All(texts, t => { Assert.Equal("29", t.text); Assert.NotEqual(Color.white, t.color); });
+        Run("drag " + At(Stars().Single()) + " -0.5 -2", "wait 0.4");
         string shown = Run("wait 1", "show");
         // Six monsters of 10 coins, +20% +30%, doubled.
         Assert.Equal(180, ObscuredPrefs.GetLong("COIN", 0));
