@@ -138,6 +138,7 @@ public class GoogleManager : MonoBehaviour
         // InitStart runs first so the saved-games client is configured before any button can call
         // the cloud API.
         InitStart();
+        StartCoroutine(TimeCount());
 
         // The load button mirrors the persisted cooldown flag, so a cooldown started before a
         // restart still blocks loading.

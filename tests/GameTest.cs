@@ -1,12 +1,15 @@
-// The tests' shared start: each test gets its own prefs file and a new start of the engine
-// stand-in with the example's scenes; Run feeds the example's commands and returns what they print.
+// The tests' shared start: each test gets its own prefs file, an empty cloud and store, and a new
+// start of the engine stand-in with the example's scenes; Run feeds the example's commands and
+// returns what they print.
 using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using CodeStage.AntiCheat.Detectors;
 using Example;
+using GooglePlayGames.BasicApi.SavedGame;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -23,6 +26,8 @@ public abstract class GameTest : IDisposable
     {
         Environment.SetEnvironmentVariable("OBSCURED_PREFS", prefsFile);
         Console.SetOut(log);
+        // The cloud, the store and the reports are the outside world's: each test starts with none.
+        SavedGameClient.Files.Clear(); Social.Progress.Clear(); Social.Scores.Clear(); StandInStore.Reset();
         Start();
     }
 
@@ -53,6 +58,7 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
+        Host.Reset(); // the scene ends while its prefs file is still the one named
         Console.SetOut(console);
         CultureInfo.CurrentUICulture = culture;
         SpeedHackDetector.wallClock = wallClock;

@@ -1,6 +1,6 @@
 // Stand-in for the game's AdMob ad component (the scene object "Admob"), ads not rebuilt: it shows a
 // banner from Start, counts the interstitials AdmobShow shows, and AdmobStop takes the banner off
-// (the no-ads purchase). Nothing is shown and nothing is fetched.
+// (the no-ads purchase); both log. Nothing is shown and nothing is fetched.
 using UnityEngine;
 
 public class AdMob : MonoBehaviour
@@ -19,10 +19,12 @@ public class AdMob : MonoBehaviour
     public void AdmobShow()
     {
         interstitialsShown++;
+        Debug.Log("AdMob: interstitial " + interstitialsShown + " shown");
     }
 
     public void AdmobStop()
     {
         bannerShown = false;
+        Debug.Log("AdMob: banner off");
     }
 }

@@ -2,8 +2,9 @@
 // the products the builder was given and answers OnInitialized at once. A purchase answers
 // OnPurchaseFailed (PaymentDeclined) unless a test has paid for it with StandInStore.SetPaid; a paid
 // purchase gets a receipt the store records as issued and goes to ProcessPurchase. A non-consumable
-// bought that way stays owned, and buying it again fails with DuplicateTransaction. Everything
-// answers at once, on the caller's thread. Nothing is ever paid by default.
+// bought that way stays owned, and buying it again fails with DuplicateTransaction. A test may deliver
+// a purchase with a forged receipt (DeliverForged). Everything answers at once, on the caller's
+// thread. Nothing is ever paid by default.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -112,6 +113,14 @@ namespace UnityEngine.Purchasing
         /// <summary>The ids of the products the last Initialize registered.</summary>
         public static IEnumerable<string> ProductIds => current == null ? Enumerable.Empty<string>() : current.products.Ids.ToArray();
 
+        /// <summary>Delivers a purchase of the configured product with a receipt the store did not issue.</summary>
+        public static void DeliverForged(string productId)
+        {
+            var product = current.products.WithID(productId);
+            product.receipt = "{\"Store\":\"StandInStore\",\"TransactionID\":\"forged\",\"Payload\":\"" + productId + "\"}";
+            current.listener.ProcessPurchase(new PurchaseEventArgs(product));
+        }
+
         /// <summary>Forgets payments, owned products, issued receipts and the initialized store.</summary>
         public static void Reset() { payments.Clear(); owned.Clear(); issued.Clear(); current = null; }
 
@@ -124,7 +133,7 @@ namespace UnityEngine.Purchasing
 
         class Controller : IStoreController, IExtensionProvider, IAppleExtensions
         {
-            readonly IStoreListener listener;
+            internal readonly IStoreListener listener;
             public ProductCollection products { get; }
             public Controller(IStoreListener listener, IEnumerable<Product> all) { this.listener = listener; products = new ProductCollection(all); }
 

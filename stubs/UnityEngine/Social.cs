@@ -1,6 +1,6 @@
 // Stand-in for Unity's Social API (UnityEngine.Social), not rebuilt: one local player whose sign-in
-// succeeds at once, and the achievement progress and leaderboard scores reported, kept here for the
-// tests to read. Active holds the platform the game activated (Google Play Games).
+// succeeds at once, and the achievement progress and leaderboard scores reported, logged and kept
+// here for the tests to read. Active holds the platform the game activated (Google Play Games).
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
@@ -33,12 +33,14 @@ namespace UnityEngine
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
             Progress[achievementID] = progress;
+            Debug.Log("Social: progress " + achievementID + " " + progress);
             callback?.Invoke(true);
         }
 
         public static void ReportScore(long score, string board, Action<bool> callback)
         {
             Scores[board] = score;
+            Debug.Log("Social: score " + board + " " + score);
             callback?.Invoke(true);
         }
 
@@ -49,6 +51,7 @@ namespace UnityEngine
             public void Authenticate(Action<bool> callback)
             {
                 authenticated = true;
+                Debug.Log("Social: signed in");
                 callback?.Invoke(true);
             }
         }
