@@ -67,7 +67,6 @@ public class ServicesTests : GameTest
     [Fact]
     public void ALoadWithNoSavedGameChangesNothing()
     {
-        ObscuredPrefs.SetInt("RUBY", 7);
         Open();
         Run("click GoogleManager.Load");
         Assert.Equal("MainScene", Host.SceneName);
