@@ -211,7 +211,6 @@ public class MenuTests : GameTest
     [InlineData("ThrowAdvancedButton", "QuestAdvancedThrowCount", 6400, 10, "ACHIEVEMENT_ID_13")]
     public void AReachedQuestPaysItsRubiesOnceAndReportsItsAchievement(string button, string counter, int goal, int rubies, string achievement)
     {
-        Social.Progress.Clear();
         ObscuredPrefs.SetInt(counter, goal + 5);
         Open();
         Assert.True(Find<QuestManager>().notice.activeSelf);
