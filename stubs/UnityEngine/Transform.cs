@@ -63,7 +63,8 @@ namespace UnityEngine
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
         {
             Quaternion q = Quaternion.Euler(eulers);
-            localRotation = relativeTo == Space.Self ? localRotation * q : Inverse(rotation) * q * rotation * localRotation;
+            if (relativeTo == Space.Self) localRotation = localRotation * q;
+            else rotation = q * rotation;
         }
 
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
