@@ -54,7 +54,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static void SetLong(string key, long value) => Values[key] = value;
         public static void SetFloat(string key, float value) => Values[key] = value;
         public static void SetBool(string key, bool value) => Values[key] = value;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void DeleteAll() => Values.Clear();
 
         public static void Save()

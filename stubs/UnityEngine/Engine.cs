@@ -12,11 +12,9 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static int frameCount { get; private set; }
 
         internal static void Tick()
         {
-            frameCount++;
             deltaTime = Host.Step * timeScale;
             time += deltaTime;
             unscaledTime += Host.Step;
@@ -24,7 +22,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            timeScale = 1; deltaTime = 0; time = 0; unscaledTime = 0; frameCount = 0;
+            timeScale = 1; deltaTime = 0; time = 0; unscaledTime = 0;
         }
     }
 
@@ -39,7 +37,6 @@ namespace UnityEngine
         public static int touchCount => held ? 1 : 0;
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
         public static bool GetMouseButtonUp(int button) => button == 0 && up;
-        public static bool GetMouseButton(int button) => button == 0 && held;
         public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
 
         internal static void EndFrame() { down = false; up = false; keys.Clear(); }
@@ -140,7 +137,6 @@ namespace UnityEngine
     {
         public bool allowSceneActivation = true;
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1 : 0.9f;
     }
 }
 

@@ -139,6 +139,5 @@ namespace UnityEngine
         /// <summary>A float from min to max, both included.</summary>
         public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 
-        public static float value => (float)rng.NextDouble();
     }
 }

@@ -168,8 +168,6 @@ namespace UnityEngine
         }
 
         public bool useGUILayout = true;
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class YieldInstruction { }

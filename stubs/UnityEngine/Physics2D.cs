@@ -7,10 +7,7 @@ namespace UnityEngine
 {
     public abstract class Collider2D : Behaviour
     {
-        public bool isTrigger;
-        public Vector2 offset;
-
-        internal Vector2 Center => (Vector2)transform.position + new Vector2(offset.x * transform.lossyScale.x, offset.y * transform.lossyScale.y);
+        internal Vector2 Center => transform.position;
         internal abstract Vector2 HalfExtents { get; }
         internal abstract bool Contains(Vector2 p, float margin);
 

@@ -1,12 +1,11 @@
 // Stand-in for Unity's Transform and RectTransform: position, rotation and scale in a parent chain.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public enum Space { World, Self }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Transform parentValue;
         internal readonly List<Transform> children = new List<Transform>();
@@ -16,9 +15,6 @@ namespace UnityEngine
 
         public Transform parent { get => parentValue; set => SetParent(value); }
         public Transform root => parentValue == null ? this : parentValue.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         public void SetParent(Transform p, bool worldPositionStays = true)
         {
@@ -52,10 +48,8 @@ namespace UnityEngine
             set => localRotation = parentValue == null ? value : Inverse(parentValue.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale);
-        public Vector3 up => rotation * new Vector3(0, 1, 0);
 
         public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
             position += relativeTo == Space.World ? translation : rotation * translation;
@@ -87,6 +81,5 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = value; }
     }
 }
