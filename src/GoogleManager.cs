@@ -949,6 +949,8 @@ public class GoogleManager : MonoBehaviour
             // ValueCut applies.
             slot0 = GameData.FromBytes(_data);
             ValueCut(slot0.Data);
+            TimeManager.Instance.Load();
+            ShurikenDataManager.Instance.Load();
 
             // The cooldown is set after ValueCut, so no restored key can override it. It is saved
             // before LoadScene so the flag survives the scene change.

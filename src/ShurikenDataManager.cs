@@ -29,9 +29,19 @@ public class ShurikenDataManager : MonoBehaviour
 
     void Awake()
     {
+        Load();
+    }
+
+    public void Load()
+    {
         CreateCount = ObscuredPrefs.GetInt("CREATECOUNT", 0);
         ShurikenMaxCount = ObscuredPrefs.GetInt("SHURIKENMAXCOUNT", 5);
         ShurikenMaxCountRuby = ObscuredPrefs.GetInt("SHURIKENMAXCOUNTRUBY", 0);
+    }
+
+    void OnDisable()
+    {
+        Save();
     }
 
     public void Save()

@@ -4,7 +4,8 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Counts whole seconds across scene loads: the play times go up and the cooldowns go down to 0.
-/// It is made on first use and loads the saved values then; Save writes them back.
+/// It is made on first use and loads the saved values then; Save writes them back, and it saves
+/// itself when it is disabled, as the game ends.
 /// </summary>
 public class TimeManager : MonoBehaviour
 {
@@ -44,6 +45,12 @@ public class TimeManager : MonoBehaviour
 
     void Awake()
     {
+        Load();
+        StartCoroutine(TimeCount());
+    }
+
+    public void Load()
+    {
         RankTimeCount = ObscuredPrefs.GetInt("RankTimeCount", 0);
         ReviewTimeCount = ObscuredPrefs.GetInt("ReviewTimeCount", 0);
         basic = ObscuredPrefs.GetInt("QuestBasicTimeCount", 0);
@@ -58,7 +65,6 @@ public class TimeManager : MonoBehaviour
         BossTime4 = ObscuredPrefs.GetInt("ChangeMonBossTime", 0);
         BossTime5 = ObscuredPrefs.GetInt("AlienBossTime", 0);
         BossTime6 = ObscuredPrefs.GetInt("WhaleBossTime", 0);
-        StartCoroutine(TimeCount());
     }
 
     IEnumerator TimeCount()
@@ -86,6 +92,11 @@ public class TimeManager : MonoBehaviour
     float Down(float time)
     {
         return time > 1 ? time - 1 : 0;
+    }
+
+    void OnDisable()
+    {
+        Save();
     }
 
     public void Save()

@@ -1,5 +1,8 @@
 // MainScene: opening, making, drag and merge, upgrading, collections.
+using System;
+using System.IO;
 using System.Linq;
+using Example;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
@@ -68,6 +71,21 @@ public class MainSceneTests : GameTest
     }
 
     [Fact]
+    public void ChargesSpentAndSecondsCountedAreInTheSavedGameAfterTheGameQuits()
+    {
+        ObscuredPrefs.SetFloat("CREATETIME", 100);
+        ObscuredPrefs.SetInt("SlimeBossTime", 100);
+        Open();
+        Run("click ShurikenCreate.InstantiateShuriken true", "wait 15", "click MainButton.GameExitButton");
+        Assert.True(Host.Quit);
+        Program.End();
+        string saved = File.ReadAllText(Environment.GetEnvironmentVariable("OBSCURED_PREFS"));
+        Assert.Contains("CREATECOUNT\tint\t4", saved);
+        Assert.Contains("QuestBasicTimeCount\tint\t15", saved);
+        Assert.Contains("SlimeBossTime\tint\t85", saved);
+    }
+
+    [Fact]
     public void WithNoChargeMakeFlashesTheCountAndWithAFullFieldItShowsTheMaxPopup()
     {
         ObscuredPrefs.SetBool("firstRewoard", false);
@@ -76,9 +94,9 @@ public class MainSceneTests : GameTest
         Assert.Empty(Stars());
         Assert.Equal(Color.red, Find<ShurikenCreate>().shurikenCountText.color);
 
+        Start();
         ObscuredPrefs.SetInt("CREATECOUNT", 3);
         ObscuredPrefs.SetInt("Shuriken0", 5);
-        Start();
         Open();
         string shown = Run("click ShurikenCreate.InstantiateShuriken true", "show");
         Assert.Equal(5, Stars().Length);

@@ -27,15 +27,18 @@ public class ServicesTests : GameTest
     {
         ObscuredPrefs.SetInt("RUBY", 500);
         ObscuredPrefs.SetLong("COIN", 1000);
+        ObscuredPrefs.SetInt("QuestBasicTimeCount", 500);
         Open();
         Assert.Contains("cloudNoticeText: CLOUD SAVE SUCCESS!", Run("click GoogleManager.Save", "show"));
         string saved = System.Text.Encoding.Default.GetString(SavedGameClient.Files.Values.Single().Data);
         Assert.StartsWith("GDv1:LONG#COIN#1000@", saved);
         Assert.Contains("@INT#RUBY#500@", saved);
 
-        Run("click ArtifactManager.ArtifactBuy");
+        Run("click ArtifactManager.ArtifactBuy", "click ShurikenCreate.InstantiateShuriken true", "wait 5");
         Assert.Equal(300, ObscuredPrefs.GetInt("RUBY", 0));
         Run("click GoogleManager.Load");
+        Assert.Equal(500, (int)TimeManager.Instance.basic);
+        Assert.Equal(5, (int)ShurikenDataManager.Instance.CreateCount);
         Assert.Equal("TitleScene", Host.SceneName);
         Assert.Equal(500, ObscuredPrefs.GetInt("RUBY", 0));
         Assert.True(ObscuredPrefs.GetBool("CloudTimeBool", false));
