@@ -36,7 +36,7 @@ namespace Example
                     default: output.WriteLine("unknown command: " + line); break;
                 }
             }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is InvalidCastException || e is OverflowException)
             {
                 output.WriteLine("bad command: " + line + " (" + e.Message + ")");
             }
@@ -62,9 +62,17 @@ namespace Example
             Host.Touch(to, false, true); Host.Frame();
         }
 
-        /// <summary>A button press: calls the public method of the scene's component, then runs a frame.</summary>
+        /// <summary>
+        /// A button press: calls the public method of the scene's component, then runs a frame. A
+        /// handler tied to a button (SceneFile.Tie) is called only while that button takes presses.
+        /// </summary>
         public void Click(string target, string arg)
         {
+            if (SceneFile.ties.Any(t => t.handler == target && (t.arg == null || t.arg == arg) && Locked(t.button)))
+            {
+                output.WriteLine("locked button: " + target + (arg == null ? "" : " " + arg));
+                return;
+            }
             int dot = target.LastIndexOf('.');
             string type = target.Substring(0, dot), method = target.Substring(dot + 1);
             var component = Host.Objects.Where(o => o.activeInHierarchy)
@@ -79,13 +87,19 @@ namespace Example
             Host.Frame();
         }
 
-        /// <summary>What the screen shows: texts, pictures that are not faded out (with the fill of a part-filled bar) and what can be touched.</summary>
+        // As Unity's event system: a button takes no press while it or its object is off, it is not
+        // interactable, or its canvas's raycaster is off.
+        static bool Locked(Button b) => !b.interactable || !b.enabled || !b.gameObject.activeInHierarchy ||
+            b.GetComponentInParent<Canvas>()?.GetComponent<GraphicRaycaster>() is GraphicRaycaster r && !r.enabled;
+
+        /// <summary>What the screen shows: the open panels, texts, pictures that are not faded out (with the fill of a part-filled bar) and what can be touched.</summary>
         public void Show()
         {
             output.WriteLine("== " + Host.SceneName);
             var live = Host.Objects.Where(o => o.activeInHierarchy).ToArray();
             foreach (var o in live)
             {
+                if (SceneFile.panels.Contains(o)) output.WriteLine(o.name + " (open)");
                 if (o.GetComponentInParent<CanvasGroup>() is CanvasGroup group && group.alpha == 0) continue;
                 var text = o.GetComponent<Text>();
                 if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) output.WriteLine(o.name + ": " + text.text.Replace("\n", " / "));

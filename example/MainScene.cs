@@ -16,20 +16,21 @@ namespace Example
             var main = Object("MainManager", "MainManager", typeof(Prefs), typeof(ItemManager), typeof(ShurikenCreate), typeof(MainShurikenMove));
             var mb = Add<MainButton>("MainButton");
             var qm = Add<QuestManager>("QuestManager");
-            Add<ArtifactManager>("ArtifactManager");
+            var am = Add<ArtifactManager>("ArtifactManager");
             var gift = Add<GiftManager>("GiftManager");
             Add<SoundManager>("SoundManager");
-            Add<GoogleManager>("GoogleManager");
+            var gm = Add<GoogleManager>("GoogleManager");
             var ads = Add<UnityAdsHelper>("UnityAdsHelper");
             Add<Localized>("Localized");
             Add<TutorialManager>("TutorialManager");
-            Add<CompleteProject.Purchaser>("Purchaser");
+            var shop = Add<CompleteProject.Purchaser>("Purchaser");
             Add<AdMob>("Admob");
-            Add<BossTimeManager>("BossTimeManager");
-            Add<MiniGameTimeManager>("MiniGameTimeManager");
+            var btm = Add<BossTimeManager>("BossTimeManager");
+            var mtm = Add<MiniGameTimeManager>("MiniGameTimeManager");
             Add<AddRuby>("AddRuby");
 
             var pf = main.GetComponent<Prefs>();
+            var im = main.GetComponent<ItemManager>();
             var msm = main.GetComponent<MainShurikenMove>();
             pf.shurikenPrefab = Stars(typeof(MainShurikenCtrl), typeof(Sorting));
             main.GetComponent<ShurikenCreate>().shuriken0 = pf.shurikenPrefab[0];
@@ -40,7 +41,7 @@ namespace Example
             pf.successParticle = Prefab("successParticle");
             pf.failParticle = Prefab("failParticle");
             var ruby = Prefab("ruby");
-            main.GetComponent<ItemManager>().ruby = ruby;
+            im.ruby = ruby;
             qm.ruby = ruby;
             gift.ruby = ruby;
 
@@ -72,6 +73,30 @@ namespace Example
             foreach (var i in pf.dogamBackImage.Concat(pf.dogamMonsterBackImage)) i.raycastTarget = false;
             ads.coinDoubleCanvas.alpha = 0.5f;
             mb.battleScrollRect.content = mb.stageSelect;
+
+            // The buttons that the scripts lock, on the menu canvas, with the calls of their OnClick:
+            // boss n's entry (bossBtn[n], and bossButton[n - 1], opened by clearing boss n - 1), stage
+            // (n + 1) * 10, the items in the order of their texts, each star's upgrade.
+            for (int i = 0; i < 7; i++)
+                Tie("MainButton.BossSceneMove" + (i == 0 ? "" : (i + 1).ToString()), null, i == 0 ? new[] { btm.bossBtn[0] } : new[] { btm.bossBtn[i], mb.bossButton[i - 1] });
+            for (int i = 0; i < mb.stageBtn.Length; i++) Tie("MainButton.BattleSceneMove", (i + 1) * 10, mb.stageBtn[i]);
+            Tie("MainButton.MiniGameSceneMove", null, mtm.miniGameBtn);
+            for (int i = 0; i < gift.giftBtn.Length; i++) Tie("GiftManager.GiftGet", i, gift.giftBtn[i]);
+            string[] items = { "ShurikenMaxCount", "ShurikenCreateTime", "CreateMaxCount", "MargnetBuy", "AutoCreateBuy", "RubyBoxBuy", "FastGrowBuy", "CriticalPersent",
+                "CriticalDamage", "CoinPersent", "DamagePersent", "GoldDamagePersent", "GoldCoinPersent", "GoldCriticalPersent", "GoldCriticalDamage", "ShurikenMaxCountRuby" };
+            for (int i = 0; i < items.Length; i++) Tie("ItemManager." + items[i], null, im.itemBtn[i]);
+            Tie("ItemManager.AttackDouble", null, im.attackDoubleBtn);
+            for (int i = 0; i < pf.ShurikenButton.Length; i++) Tie("Prefs.ShurikenLevelUp", "ShurikenLV" + i, pf.ShurikenButton[i]);
+            Tie("ArtifactManager.ArtifactBuy", null, am.artifactBtn);
+            foreach (var quest in new[] { "shuriken", "monster", "throw", "time" })
+                foreach (var level in new[] { "Basic", "Intermediate", "Advanced" })
+                    Tie("QuestManager." + char.ToUpper(quest[0]) + quest.Substring(1) + level + "Button", null, (Button)typeof(QuestManager).GetField(quest + level + "Btn").GetValue(qm));
+            Tie("GoogleManager.Load", null, gm.cloudLoadBtn);
+            for (int i = 0; i < ads.BtnArr.Length; i++) Tie("UnityAdsHelper.AdsBtn", i, ads.BtnArr[i]);
+            Tie("Purchaser.NoAdsBuy", null, shop.noAdsBtn);
+            Tie("Purchaser.RubyPackageBuy", null, shop.rubyPackageBtn);
+            Tie("Purchaser.RubyPackage3000Buy", null, shop.rubyPackage3000Btn);
+            foreach (var t in ties) t.button.transform.SetParent(mb.canvas.transform, false);
         }
     }
 }

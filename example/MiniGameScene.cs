@@ -19,6 +19,7 @@ namespace Example
             Fill(null, "backUi", "backUi2", "resultPopup");
             // The make button waits for START.
             mm.createButton.interactable = false;
+            Tie("MiniGameManager.ObjOneCreateTouch", null, mm.createButton);
         }
     }
 }

@@ -3,6 +3,7 @@
 // the scene's scripts what the scene file would: a game component gets the scene's component of
 // that type; GameObject, Text, Image, Transform, Sprite, AudioClip and the like get a blank object
 // named after the field (with its index in an array, "bgGlobal 2"). Missing art is a blank sprite.
+// Tie gives the buttons that the scripts lock the call that their OnClick makes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +15,10 @@ namespace Example
 {
     public static class SceneFile
     {
+        /// <summary>The loaded scene's tied buttons (Tie) and the objects that Fill switched off.</summary>
+        public static readonly List<(string handler, string arg, Button button)> ties = new List<(string, string, Button)>();
+        public static readonly List<GameObject> panels = new List<GameObject>();
+
         public static GameObject Object(string name, string tag = "Untagged", params Type[] components)
         {
             var go = new GameObject(name) { tag = tag };
@@ -44,6 +49,7 @@ namespace Example
         public static void Fill(Dictionary<string, int> lengths = null, params string[] inactive)
         {
             lengths = lengths ?? new Dictionary<string, int>();
+            ties.Clear(); panels.Clear();
             var scripts = Host.Objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToArray();
             foreach (var script in scripts)
                 foreach (var f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
@@ -83,7 +89,17 @@ namespace Example
         {
             var go = new GameObject(name);
             go.SetActive(!off);
+            if (off) panels.Add(go);
             return go;
+        }
+
+        /// <summary>
+        /// Ties buttons to the handler ("Type.Method") and argument that their OnClick calls; a
+        /// null argument stands for any, where the handler does not use it.
+        /// </summary>
+        public static void Tie(string handler, object arg, params Button[] buttons)
+        {
+            foreach (var b in buttons) ties.Add((handler, arg?.ToString(), b));
         }
     }
 }

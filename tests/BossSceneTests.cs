@@ -89,6 +89,7 @@ public class BossSceneTests : GameTest
     {
         ObscuredPrefs.SetInt("Shuriken27", 1);
         ObscuredPrefs.SetInt("ShurikenLV27", 99);
+        ObscuredPrefs.SetBool("SlimeBossClear", true);
         Run("load MainScene", "wait 0.2", "click MainButton.BossSceneMove3 3", "wait 1.1");
         Assert.Equal("BossScene3", Host.SceneName);
         UnityEngine.Random.InitState(1);

@@ -197,6 +197,8 @@ public class MenuTests : GameTest
     public void EachSceneButtonStartsATransitionThatLoadsItsScene(string button, string scene)
     {
         Host.RegisterScene(scene, () => { });
+        // Each boss after the first opens once the one before it is cleared.
+        foreach (var boss in new[] { "ShieldSlime", "Slime", "Dino", "HideDino", "ChangeMon", "Alien" }) ObscuredPrefs.SetBool(boss + "BossClear", true);
         Open();
         Run("click MainButton." + button);
         Assert.False(Find<MainButton>().canvas.GetComponent<UnityEngine.UI.GraphicRaycaster>().enabled);
@@ -279,6 +281,21 @@ public class MenuTests : GameTest
         Open();
         Assert.False(Find<GiftManager>().giftBtn[gift].interactable);
         Assert.True(Find<GiftManager>().giftBtnOff[gift].activeSelf);
+    }
+
+    [Fact]
+    public void APressOnALockedButtonIsRefusedUntilTheGameOpensIt()
+    {
+        ObscuredPrefs.SetBool("Gift1", true);
+        ObscuredPrefs.SetInt("ShieldSlimeBossTime", 2);
+        Open();
+        string said = Run("click MainButton.BossSceneMove 0", "click GiftManager.GiftGet 1", "wait 1.1");
+        Assert.Contains("locked button: MainButton.BossSceneMove 0", said);
+        Assert.Contains("locked button: GiftManager.GiftGet 1", said);
+        Assert.Equal("MainScene", Host.SceneName);
+        Assert.Equal(0, ObscuredPrefs.GetInt("RUBY", 0));
+        Run("wait 1", "click MainButton.BossSceneMove 0", "wait 1.1");
+        Assert.Equal("BossScene", Host.SceneName);
     }
 
     [Fact]
