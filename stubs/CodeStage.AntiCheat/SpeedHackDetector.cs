@@ -1,6 +1,6 @@
-// Stand-in for CodeStage Anti-Cheat Toolkit's SpeedHackDetector: once a second it compares how far
-// two clocks moved, the wall clock and the machine's monotonic clock, and calls back once when one
-// ran ahead of the other by more than a second. The host may replace the clocks (the tests do).
+// Stand-in for CodeStage Anti-Cheat Toolkit's SpeedHackDetector: once both clocks, the wall clock
+// and the machine's monotonic clock, have moved a second it compares them, and calls back once when
+// one ran ahead of the other by more than a second. The host may replace the clocks (the tests do).
 using System;
 using System.Diagnostics;
 using UnityEngine;
@@ -19,7 +19,7 @@ namespace CodeStage.AntiCheat.Detectors
             check = () =>
             {
                 double w = wallClock() - wall, m = monotonicClock() - mono;
-                if (m < 1 && w < 1) return;
+                if (m < 1 || w < 1) return;
                 wall += w; mono += m;
                 if (Math.Abs(w - m) <= 1) return;
                 Host.frameHooks.Remove(check);
