@@ -1,6 +1,7 @@
 // Stand-in for the game's AdMob ad component (the scene object "Admob"), ads not rebuilt: it shows a
-// banner from Start, counts the interstitials AdmobShow shows, and AdmobStop takes the banner off
-// (the no-ads purchase); both log. Nothing is shown and nothing is fetched.
+// banner from Start unless no-ads was bought, counts the interstitials AdmobShow shows, and AdmobStop
+// takes the banner off (the no-ads purchase); both log. Nothing is shown and nothing is fetched.
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 
 public class AdMob : MonoBehaviour
@@ -13,7 +14,7 @@ public class AdMob : MonoBehaviour
 
     void Start()
     {
-        bannerShown = true;
+        bannerShown = !ObscuredPrefs.GetBool("NoAdsBuy", false);
     }
 
     public void AdmobShow()
