@@ -1,49 +1,40 @@
-// Stand-in for CodeStage Anti-Cheat Toolkit's obscured types: plain values with the conversions,
-// operators and formats the scripts use. Nothing is encrypted.
+// Stand-in for CodeStage Anti-Cheat Toolkit's obscured types: plain values with the conversions and
+// formats the scripts use. Nothing is encrypted.
 using System;
 
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredInt : IFormattable, IComparable<ObscuredInt>
+    public struct ObscuredInt : IFormattable
     {
         readonly int value;
         ObscuredInt(int value) { this.value = value; }
         public static implicit operator ObscuredInt(int v) => new ObscuredInt(v);
         public static implicit operator int(ObscuredInt v) => v.value;
-        public static ObscuredInt operator ++(ObscuredInt v) => v.value + 1;
-        public static ObscuredInt operator --(ObscuredInt v) => v.value - 1;
-        public int CompareTo(ObscuredInt other) => value.CompareTo(other.value);
         public override string ToString() => value.ToString();
         public string ToString(string format) => value.ToString(format);
         public string ToString(string format, IFormatProvider provider) => value.ToString(format, provider);
     }
 
     [Serializable]
-    public struct ObscuredLong : IFormattable, IComparable<ObscuredLong>
+    public struct ObscuredLong : IFormattable
     {
         readonly long value;
         ObscuredLong(long value) { this.value = value; }
         public static implicit operator ObscuredLong(long v) => new ObscuredLong(v);
         public static implicit operator long(ObscuredLong v) => v.value;
-        public static ObscuredLong operator ++(ObscuredLong v) => v.value + 1;
-        public static ObscuredLong operator --(ObscuredLong v) => v.value - 1;
-        public int CompareTo(ObscuredLong other) => value.CompareTo(other.value);
         public override string ToString() => value.ToString();
         public string ToString(string format) => value.ToString(format);
         public string ToString(string format, IFormatProvider provider) => value.ToString(format, provider);
     }
 
     [Serializable]
-    public struct ObscuredFloat : IFormattable, IComparable<ObscuredFloat>
+    public struct ObscuredFloat : IFormattable
     {
         readonly float value;
         ObscuredFloat(float value) { this.value = value; }
         public static implicit operator ObscuredFloat(float v) => new ObscuredFloat(v);
         public static implicit operator float(ObscuredFloat v) => v.value;
-        public static ObscuredFloat operator ++(ObscuredFloat v) => v.value + 1;
-        public static ObscuredFloat operator --(ObscuredFloat v) => v.value - 1;
-        public int CompareTo(ObscuredFloat other) => value.CompareTo(other.value);
         public override string ToString() => value.ToString();
         public string ToString(string format) => value.ToString(format);
         public string ToString(string format, IFormatProvider provider) => value.ToString(format, provider);

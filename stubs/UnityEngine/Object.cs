@@ -23,15 +23,12 @@ namespace UnityEngine
         }
 
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
 
         public static T Instantiate<T>(T original) where T : Object => (T)Host.Clone(original, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Host.Clone(original, (position, rotation));
-        public static Object Instantiate(Object original) => Host.Clone(original, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Host.Clone(original, (position, rotation));
 
         public static void Destroy(Object obj) => Host.Destroy(obj, 0);
         public static void Destroy(Object obj, float t) => Host.Destroy(obj, t);
@@ -49,8 +46,6 @@ namespace UnityEngine
         internal bool activeSelfValue = true, keep, asset;
         public string tag = "Untagged";
         public int layer;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -88,7 +83,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public T GetComponentInParent<T>() => transform.SelfAndParents().Select(t => t.gameObject.GetComponent<T>()).FirstOrDefault(c => c != null);
         public T[] GetComponentsInChildren<T>() => transform.SelfAndDescendants().SelectMany(t => t.gameObject.components.OfType<T>()).ToArray();
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -111,7 +105,6 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
-        public bool CompareTag(string t) => gameObject.tag == t;
     }
 
     public class Behaviour : Component
@@ -158,8 +151,6 @@ namespace UnityEngine
             Host.Advance(co);
             return co;
         }
-
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 
         public void StopAllCoroutines()
         {
