@@ -146,9 +146,6 @@ namespace DG.Tweening
         public static Tweener DOColor(this Graphic g, Color endValue, float duration) =>
             Color(g, duration, () => g.color, c => g.color = c, a => endValue);
 
-        public static Tweener DOColor(this SpriteRenderer sr, Color endValue, float duration) =>
-            Color(sr, duration, () => sr.color, c => sr.color = c, a => endValue);
-
         static Tweener Color(object target, float duration, Func<Color> get, Action<Color> set, Func<Color, Color> end)
         {
             Color from = default, to = default;

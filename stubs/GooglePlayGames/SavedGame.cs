@@ -16,8 +16,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
     public interface ISavedGameMetadata
     {
         string Filename { get; }
-        string Description { get; }
-        TimeSpan TotalTimePlayed { get; }
     }
 
     /// <summary>One saved game: its metadata and its bytes.</summary>

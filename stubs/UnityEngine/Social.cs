@@ -12,7 +12,6 @@ namespace UnityEngine.SocialPlatforms
 
     public interface ILocalUser
     {
-        bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
 }
@@ -46,11 +45,8 @@ namespace UnityEngine
 
         class LocalUser : ILocalUser
         {
-            public bool authenticated { get; private set; }
-
             public void Authenticate(Action<bool> callback)
             {
-                authenticated = true;
                 Debug.Log("Social: signed in");
                 callback?.Invoke(true);
             }
