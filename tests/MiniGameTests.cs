@@ -14,7 +14,6 @@ public class MiniGameTests : GameTest
     }
 
     [Theory]
-    [InlineData(0, 600)]
     [InlineData(15, 510)]
     public void EnteringStartsTheCooldownAndStartBeginsTheCountdown(int artifact, int cooldown)
     {

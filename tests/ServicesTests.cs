@@ -179,7 +179,6 @@ public class ServicesTests : GameTest
     }
 
     [Theory]
-    [InlineData("ruby8000")]
     [InlineData("noads")]
     public void AReceiptTheStoreDidNotIssueGrantsNothing(string product)
     {

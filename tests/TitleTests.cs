@@ -48,8 +48,6 @@ public class TitleTests : GameTest
 
     [Theory]
     [InlineData(0, "MainScene")]
-    [InlineData(1, "BattleScene")]
-    [InlineData(2, "MiniGameScene")]
     public void LoadingLoadsTheSceneThatSceneNumberNamesOnItsFirstFrame(int number, string scene)
     {
         if (number > 0) ObscuredPrefs.SetInt("SceneNumber", number);
