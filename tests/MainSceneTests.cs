@@ -144,8 +144,10 @@ public class MainSceneTests : GameTest
     public void AnUpgradePaysThePriceAndRaisesTheLevelOrSaysTheCoinsAreTooFew()
     {
         ObscuredPrefs.SetLong("COIN", 150);
+        ObscuredPrefs.SetInt("TUTORIAL", 5);
         Open();
         string shown = Run("click Prefs.ShurikenLevelUp ShurikenLV0", "show");
+        Assert.False(ObscuredPrefs.GetBool("ISTUTO", true));
         Assert.Equal(50, ObscuredPrefs.GetLong("COIN", 0));
         Assert.Equal(1, ObscuredPrefs.GetInt("ShurikenLV0", 0));
         Assert.Equal(1, ObscuredPrefs.GetLong("ShurikenDamage0", 0));

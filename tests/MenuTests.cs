@@ -37,6 +37,7 @@ public class MenuTests : GameTest
         Assert.Equal(0, coin ? ObscuredPrefs.GetLong(money, -1) : ObscuredPrefs.GetInt(money, -1));
         Assert.Contains("itemLevelText " + slot + ": LV 1", shown);
         Assert.Contains("itemPriceText " + slot + ": " + next, shown);
+        Assert.Contains("shurikenCountText: 0 / " + (slot == 0 || slot == 15 ? 6 : 5), shown);
         Assert.Contains(coin ? "popupText: NOT ENOUGH COIN" : "popupText: NOT ENOUGH RUBY", Run("click ItemManager." + buy, "show"));
 
         ObscuredPrefs.SetInt(item + "PRICE", cap - 1);
