@@ -497,13 +497,34 @@ public partial class Prefs : MonoBehaviour
     /// </summary>
     void ShurikenPrice()
     {
-        ShurikenCoin0 = PriceTable(0); ShurikenCoin1 = PriceTable(1); ShurikenCoin2 = PriceTable(2); ShurikenCoin3 = PriceTable(3);
-        ShurikenCoin4 = PriceTable(4); ShurikenCoin5 = PriceTable(5); ShurikenCoin6 = PriceTable(6); ShurikenCoin7 = PriceTable(7);
-        ShurikenCoin8 = PriceTable(8); ShurikenCoin9 = PriceTable(9); ShurikenCoin10 = PriceTable(10); ShurikenCoin11 = PriceTable(11);
-        ShurikenCoin12 = PriceTable(12); ShurikenCoin13 = PriceTable(13); ShurikenCoin14 = PriceTable(14); ShurikenCoin15 = PriceTable(15);
-        ShurikenCoin16 = PriceTable(16); ShurikenCoin17 = PriceTable(17); ShurikenCoin18 = PriceTable(18); ShurikenCoin19 = PriceTable(19);
-        ShurikenCoin20 = PriceTable(20); ShurikenCoin21 = PriceTable(21); ShurikenCoin22 = PriceTable(22); ShurikenCoin23 = PriceTable(23);
-        ShurikenCoin24 = PriceTable(24); ShurikenCoin25 = PriceTable(25); ShurikenCoin26 = PriceTable(26); ShurikenCoin27 = PriceTable(27);
+        ShurikenCoin0 = PriceTable(0);
+        ShurikenCoin1 = PriceTable(1);
+        ShurikenCoin2 = PriceTable(2);
+        ShurikenCoin3 = PriceTable(3);
+        ShurikenCoin4 = PriceTable(4);
+        ShurikenCoin5 = PriceTable(5);
+        ShurikenCoin6 = PriceTable(6);
+        ShurikenCoin7 = PriceTable(7);
+        ShurikenCoin8 = PriceTable(8);
+        ShurikenCoin9 = PriceTable(9);
+        ShurikenCoin10 = PriceTable(10);
+        ShurikenCoin11 = PriceTable(11);
+        ShurikenCoin12 = PriceTable(12);
+        ShurikenCoin13 = PriceTable(13);
+        ShurikenCoin14 = PriceTable(14);
+        ShurikenCoin15 = PriceTable(15);
+        ShurikenCoin16 = PriceTable(16);
+        ShurikenCoin17 = PriceTable(17);
+        ShurikenCoin18 = PriceTable(18);
+        ShurikenCoin19 = PriceTable(19);
+        ShurikenCoin20 = PriceTable(20);
+        ShurikenCoin21 = PriceTable(21);
+        ShurikenCoin22 = PriceTable(22);
+        ShurikenCoin23 = PriceTable(23);
+        ShurikenCoin24 = PriceTable(24);
+        ShurikenCoin25 = PriceTable(25);
+        ShurikenCoin26 = PriceTable(26);
+        ShurikenCoin27 = PriceTable(27);
     }
 
     ObscuredLong[] PriceTable(int kind)
