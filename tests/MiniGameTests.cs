@@ -13,15 +13,14 @@ public class MiniGameTests : GameTest
         return Find<MiniGameManager>();
     }
 
-    [Theory]
-    [InlineData(15, 510)]
-    public void EnteringStartsTheCooldownAndStartBeginsTheCountdown(int artifact, int cooldown)
+    [Fact]
+    public void EnteringStartsTheCooldownAndStartBeginsTheCountdown()
     {
         ObscuredPrefs.SetLong("COIN", 5000);
         ObscuredPrefs.SetInt("RUBY", 7);
-        ObscuredPrefs.SetInt("ArtifactMiniGameTime", artifact);
+        ObscuredPrefs.SetInt("ArtifactMiniGameTime", 15);
         Enter();
-        Assert.InRange((float)TimeManager.Instance.MiniGameTime, cooldown - 1, cooldown);
+        Assert.InRange((float)TimeManager.Instance.MiniGameTime, 509, 510);
         string shown = Run("wait 1", "show");
         Assert.Contains("== MiniGameScene", shown);
         Assert.Contains("timeText: REMAINING /  30.0 SEC", shown);

@@ -178,13 +178,12 @@ public class ServicesTests : GameTest
         Assert.Equal(new[] { false, true, false }, new[] { p.noAdsBtn, p.rubyPackageBtn, p.rubyPackage3000Btn }.Select(b => b.interactable));
     }
 
-    [Theory]
-    [InlineData("noads")]
-    public void AReceiptTheStoreDidNotIssueGrantsNothing(string product)
+    [Fact]
+    public void AReceiptTheStoreDidNotIssueGrantsNothing()
     {
         ObscuredPrefs.SetInt("RUBY", 10);
         Open();
-        StandInStore.DeliverForged(product);
+        StandInStore.DeliverForged("noads");
         Assert.Equal(10, ObscuredPrefs.GetInt("RUBY", 0));
         Assert.False(ObscuredPrefs.GetBool("NoAdsBuy", false));
         Assert.True(Find<AdMob>().bannerShown);

@@ -46,15 +46,13 @@ public class TitleTests : GameTest
         Assert.Contains("bgImg [bgGlobal 0]", Run("click GlobalManager.English", "show"));
     }
 
-    [Theory]
-    [InlineData(0, "MainScene")]
-    public void LoadingLoadsTheSceneThatSceneNumberNamesOnItsFirstFrame(int number, string scene)
+    [Fact]
+    public void LoadingLoadsTheSceneThatSceneNumberNamesOnItsFirstFrame()
     {
-        if (number > 0) ObscuredPrefs.SetInt("SceneNumber", number);
-        Host.RegisterScene(scene, () => { });
+        Host.RegisterScene("MainScene", () => { });
         Run("load LoadingScene");
         Host.Frame();
-        Assert.Equal(scene, Host.SceneName);
+        Assert.Equal("MainScene", Host.SceneName);
     }
 
     [Fact]
