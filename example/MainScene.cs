@@ -78,7 +78,11 @@ namespace Example
             // boss n's entry (bossBtn[n], and bossButton[n - 1], opened by clearing boss n - 1), stage
             // (n + 1) * 10, the items in the order of their texts, each star's upgrade.
             for (int i = 0; i < 7; i++)
-                Tie("MainButton.BossSceneMove" + (i == 0 ? "" : (i + 1).ToString()), null, i == 0 ? new[] { btm.bossBtn[0] } : new[] { btm.bossBtn[i], mb.bossButton[i - 1] });
+            {
+                string boss = "MainButton.BossSceneMove" + (i == 0 ? "" : (i + 1).ToString());
+                Tie(boss, null, btm.bossBtn[i]);
+                if (i > 0) Tie(boss, null, mb.bossButton[i - 1]);
+            }
             for (int i = 0; i < mb.stageBtn.Length; i++) Tie("MainButton.BattleSceneMove", (i + 1) * 10, mb.stageBtn[i]);
             Tie("MainButton.MiniGameSceneMove", null, mtm.miniGameBtn);
             for (int i = 0; i < gift.giftBtn.Length; i++) Tie("GiftManager.GiftGet", i, gift.giftBtn[i]);
