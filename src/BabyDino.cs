@@ -372,16 +372,19 @@ public class BabyDino : MonoBehaviour
 
         hpBar[1].fillAmount = hp2 / fullHp2;
 
-        if (hp <= 0)
+        // Only the hit that takes hp to 0 or below lowers the count; stars that hit in the same
+        // physics step, before the collider is off, find it dead already.
+        if (hp <= 0 && hp + dg > 0)
         {
 			// Turning the collider off on the same hit stops later shurikens from reaching
-			// HitDamage and lowering the count again.
+			// HitDamage and lowering the count again. The dino is removed once the fades end.
 			dbm.count--;
             tr.DOKill();
             boxCollider.enabled = false;
 			
 			hpCanvasGrounp.DOFade(0, 0.5f);
 			sr.DOFade(0, 0.5f);
+			StartCoroutine(MyDestroy());
 		}
     }
 

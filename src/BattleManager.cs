@@ -98,7 +98,7 @@ public class BattleManager : MonoBehaviour {
         // - 3*20/100 = 2.4 s between auto throws. A value of 100 or more makes the interval zero
         // or negative.
         autoAttackSpeed = autoAttackSpeed - autoAttackSpeed * ObscuredPrefs.GetInt("ArtifactAutoAttackTime") / 100.0f;
-        // The saved language code is matched as a string. 0 to 8 select the languages below, and
+        // The saved language code is matched as a string. 0 to 9 select the languages below, and
         // anything else falls back to English.
         switch(ObscuredPrefs.GetInt("Language").ToString()) {
         case "0":
@@ -127,6 +127,9 @@ public class BattleManager : MonoBehaviour {
             break;
         case "8":
             Turkish();
+            break;
+        case "9":
+            Korea();
             break;
         default:
             English();
@@ -2769,6 +2772,7 @@ public class BattleManager : MonoBehaviour {
             // A release throws only when the drag is longer than 0.2 units and ends more than 0.3
             // units above the sampled point. A short tap or a downward flick leaves the star where
             // it is.
+            wp = cm.ScreenToWorldPoint(Input.mousePosition);
             if (Vector2.Distance(new Vector2(wp.x, wp.y), new Vector2(skPos.x, skPos.y)) > 0.2f && wp.y > skPos.y + 0.3f) {
                 ShurikenTrans();
             }

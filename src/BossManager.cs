@@ -121,8 +121,8 @@ public class BossManager : MonoBehaviour
         #region 언어 예외처리
         // This resets the array in Awake, so inspector edits to damage are replaced by this table.
         damage = new long[] { 1, 2, 4, 7, 11, 16, 22, 32, 44, 64, 88, 128, 176, 256, 352, 512, 704, 1024, 1408, 2048, 2816, 4096, 5632, 8192, 11264, 16384, 22528, 32768 };
-        // Language indices 0..8 map to the methods below, and any other value falls back to
-        // English. Korea is reachable only when called directly.
+        // Language indices 0..9 map to the methods below, and any other value falls back to
+        // English.
         string st = ObscuredPrefs.GetInt("Language", 0).ToString();
 
         switch (st)
@@ -153,6 +153,9 @@ public class BossManager : MonoBehaviour
                 break;
             case "8":
                 Turkish();
+                break;
+            case "9":
+                Korea();
                 break;
             default:
                 English();
@@ -754,6 +757,7 @@ public class BossManager : MonoBehaviour
             // On release, a throw happens only if the finger ended more than 0.2 units from the
             // sampled point and at least 0.3 units above it. A short or downward drag leaves the
             // star where it is.
+            wp = cm.ScreenToWorldPoint(Input.mousePosition);
             if (Vector2.Distance(new Vector2(wp.x, wp.y), new Vector2(skPos.x, skPos.y)) > 0.2f && wp.y > skPos.y + 0.3f)
             {
                 ShurikenTrans();

@@ -99,6 +99,9 @@ public class GlobalManager : MonoBehaviour {
             case "8":
                 Turkish();
                 break;
+            case "9":
+                Korea();
+                break;
             default:
                 English();
                 break;
@@ -114,8 +117,8 @@ public class GlobalManager : MonoBehaviour {
     public void Korea() {
         LanguageManager.Instance.ChangeLanguage("ko-KR");
 
-        // Index 9 requires bgGlobal to hold at least ten sprites; Korean has no stored index, so
-        // it applies only until the next launch.
+        // Index 9 requires bgGlobal to hold at least ten sprites; it is also Korean's stored
+        // index, which Localized saves.
         bgImg.sprite = bgGlobal[9];
         TextUpdate();
     }

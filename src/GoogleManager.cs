@@ -6,6 +6,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using System;
 using System.Text;
+using System.Globalization;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using GooglePlayGames.BasicApi.SavedGame;
@@ -409,7 +410,7 @@ public class GoogleManager : MonoBehaviour
         {
 
             string s = HEADER + ":" + data;
-            s = s + ":" + TotalPlayingTime.TotalMilliseconds;
+            s = s + ":" + TotalPlayingTime.TotalMilliseconds.ToString(CultureInfo.InvariantCulture);
             return s;
         }
 
@@ -435,19 +436,17 @@ public class GoogleManager : MonoBehaviour
             // three fields, e.g. "GDv1:LONG#COIN#1500@INT#RUBY#20:83000".
             string[] split = _s.Split(":".ToCharArray());
 
-            // On a header mismatch the placeholder is returned with data "initializing from
-            // string". ValueCut then sees one record with no '#', its tag matches no case, and no
-            // pref is written. The caller still starts the cooldown and reloads the scene.
-            if (!split[0].StartsWith(HEADER))
+            // On a header mismatch, a missing field or a time that is not a number (an empty
+            // slot, say), null is returned and the caller restores nothing. The time is read in
+            // the invariant culture, as ToString writes it.
+            double totalMillisec;
+            if (split.Length < 3 || !split[0].StartsWith(HEADER) || !double.TryParse(split[2], NumberStyles.Float, CultureInfo.InvariantCulture, out totalMillisec))
             {
                 Debug.LogError("Failed to parse game data from: " + _s);
-                return ret;
+                return null;
             }
             ret.data = split[1];
 
-            // double.Parse throws if the third field is missing or not numeric. An exception here
-            // escapes to SavedGameLoaded.
-            double totalMillisec = double.Parse(split[2]);
             // A negative stored time is clamped to zero, so playingTime is never negative.
             ret.playingTime = TimeSpan.FromMilliseconds(totalMillisec > 0 ? totalMillisec : 0);
             ret.loadedTime = DateTime.Now;
@@ -535,7 +534,7 @@ public class GoogleManager : MonoBehaviour
                     ObscuredPrefs.SetInt(T[1], int.Parse(T[2]));
                     break;
                 case ("FLOAT"):
-                    ObscuredPrefs.SetFloat(T[1], float.Parse(T[2]));
+                    ObscuredPrefs.SetFloat(T[1], float.Parse(T[2], CultureInfo.InvariantCulture));
                     break;
                 case ("BOOL"):
                     // Bools are written by string concatenation as "True"/"False", which
@@ -673,7 +672,7 @@ public class GoogleManager : MonoBehaviour
 
         TT = TT + "@" + "INT#Language#" + ObscuredPrefs.GetInt("Language", 0);
 
-        TT = TT + "@" + "FLOAT#CREATETIME#" + ObscuredPrefs.GetFloat("CREATETIME", 7);
+        TT = TT + "@" + "FLOAT#CREATETIME#" + ObscuredPrefs.GetFloat("CREATETIME", 7).ToString(CultureInfo.InvariantCulture);
 
         TT = TT + "@" + "BOOL#MiniGame#" + ObscuredPrefs.GetBool("MiniGame", false);
         TT = TT + "@" + "BOOL#ShieldSlimeBoss#" + ObscuredPrefs.GetBool("ShieldSlimeBoss", false);
@@ -913,9 +912,10 @@ public class GoogleManager : MonoBehaviour
                 // handle reading or writing of saved game.
                 byte[] data = slot0.ToBytes();
 
-                // The played time written to metadata is the span since slot0 was created.
-                // UseLongestPlaytime compares this value when two versions conflict.
-                TimeSpan totalPlaytime = slot0.TotalPlayingTime;
+                // The played time written to metadata is the game's own play time, the seconds
+                // TimeManager counts across sessions; slot0 is new on every save. UseLongestPlaytime
+                // compares this value when two versions conflict.
+                TimeSpan totalPlaytime = TimeSpan.FromSeconds(TimeManager.Instance.RankTimeCount);
                 SavedGameMetadataUpdate.Builder builder = new SavedGameMetadataUpdate.Builder();
                 builder = builder.WithUpdatedPlayedTime(totalPlaytime).WithUpdatedDescription("Saved Game at " + DateTime.Now);
                 SavedGameMetadataUpdate updatedMetadata = builder.Build();
@@ -943,11 +943,12 @@ public class GoogleManager : MonoBehaviour
 
     public void SavedGameLoaded(SavedGameRequestStatus _status, byte[] _data)
     {
-        if (_status == SavedGameRequestStatus.Success)
+        GameData loaded = _status == SavedGameRequestStatus.Success ? GameData.FromBytes(_data) : null;
+        if (loaded != null)
         {
             // Replaces slot0 with the parsed cloud copy; its Data is the '@'/'#' string that
             // ValueCut applies.
-            slot0 = GameData.FromBytes(_data);
+            slot0 = loaded;
             ValueCut(slot0.Data);
             TimeManager.Instance.Load();
             ShurikenDataManager.Instance.Load();
@@ -966,6 +967,10 @@ public class GoogleManager : MonoBehaviour
         {
             // handle error
             Debug.LogWarning("Error reading game: " + _status);
+            // A failed read, or bytes that are no saved game, restore nothing and start no
+            // cooldown; the popup button comes back so the player can close it.
+            cloudNotice.interactable = true;
+            cloudNoticeText.text = LanguageManager.Instance.GetTextValue("CLOUD SAVE FAILED…");
         }
     }
 

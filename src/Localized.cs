@@ -220,7 +220,7 @@ public class Localized : MonoBehaviour
     void Start()
     {
         // The stored index is compared as text. A missing key reads as 0 and selects English. Any
-        // value outside 0 to 8, negative ones included, reaches the default branch and also
+        // value outside 0 to 9, negative ones included, reaches the default branch and also
         // becomes English. These numbers must stay in step with the SetInt calls in the language
         // methods, or a saved choice restores the wrong language.
         string languageIndex = ObscuredPrefs.GetInt("Language").ToString();
@@ -254,6 +254,9 @@ public class Localized : MonoBehaviour
                 break;
             case ("8")://Turkish
                 Turkish();
+                break;
+            case ("9")://Korean
+                Korea();
                 break;
             default:  //English
                 English();
@@ -497,13 +500,13 @@ public class Localized : MonoBehaviour
     static Dictionary<string, int> ls;
 
     /// <summary>
-    /// This changes the language and refreshes the labels but writes no Language index. The index
-    /// saved earlier stays, and that is what Start restores on the next launch. Start also has no
-    /// case for Korean.
+    /// Korean's Language index is 9, the index of its title background.
     /// </summary>
     public void Korea()//한국
     {
         LanguageManager.Instance.ChangeLanguage("ko-KR");
+        ObscuredPrefs.SetInt("Language", 9);
+        ObscuredPrefs.Save();
         TextUpdate();
     }
     public void English()//영어

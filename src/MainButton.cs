@@ -681,7 +681,7 @@ public class MainButton : MonoBehaviour {
     /// </summary>
     public void ExitPopupOn()
     {
-        if (!exitUi.activeSelf || !exitUi2.activeSelf)
+        if (!exitUi.activeSelf && !exitUi2.activeSelf)
         {
             AllClose();
             exitUi2.SetActive(true);

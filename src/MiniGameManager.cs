@@ -98,8 +98,8 @@ public class MiniGameManager : MonoBehaviour
     {
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         cm = Camera.main;
-        // The stored integer is turned into a string and matched against "0" to "8"; any other
-        // value falls back to English, and Korea() is never chosen here.
+        // The stored integer is turned into a string and matched against "0" to "9"; any other
+        // value falls back to English.
         switch (ObscuredPrefs.GetInt("Language", 0).ToString())
         {
             case "0":
@@ -128,6 +128,9 @@ public class MiniGameManager : MonoBehaviour
                 break;
             case "8":
                 Turkish();
+                break;
+            case "9":
+                Korea();
                 break;
 
             default:
@@ -340,6 +343,7 @@ public class MiniGameManager : MonoBehaviour
     public void GameResult()
     {
         gameOver = true;
+        bMouseButtonDown = false;
         createButton.interactable = false;
         foreach (var item in gameObjectList)
         {
@@ -378,9 +382,8 @@ public class MiniGameManager : MonoBehaviour
         }
         else
         {
-            // With no pieces left, the result text is fixed Korean rather than a localized string,
-            // and no gems are paid.
-            resultText.text = "미니 게임 결과" + "\n\n" + 0 + "번째 표창까지 만들었습니다" + "\n루비 + " + 0;
+            // With no pieces left, the result names level 0 and no gems are paid.
+            resultText.text = LanguageManager.Instance.GetTextValue("Shuriken Lv.") + 0 + LanguageManager.Instance.GetTextValue("Achieved");
             resultRubyText.text = "+" + 0;
         }
 

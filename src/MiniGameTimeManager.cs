@@ -40,7 +40,7 @@ public class MiniGameTimeManager : MonoBehaviour {
             // reaches 0.
             float mFindMinute = Mathf.FloorToInt(TimeManager.Instance.MiniGameTime / 60);
             float mFindSecond = (float)TimeManager.Instance.MiniGameTime % 60;
-            miniGameText.text = "Cool Time " + string.Format("{0:00}:{1:00}", mFindMinute, mFindSecond);
+            miniGameText.text = LanguageManager.Instance.GetTextValue("COOLTIME") + " " + string.Format("{0:00}:{1:00}", mFindMinute, mFindSecond);
             miniGameBtn.interactable = false;
         }
     }

@@ -122,7 +122,9 @@ public class Monster : MonoBehaviour
         bm.BSM.ShurikenAttackSound();
         nowHp -= dg;
 
-        if (nowHp <= 0)
+        // Only the hit that takes it to 0 or below kills it; stars that hit in the same physics
+        // step, before the collider is off, find it dead already.
+        if (nowHp <= 0 && nowHp + dg > 0)
         {
             // The collider goes off at once so later stars pass through while it waits to despawn.
             boxCollider.enabled = false;

@@ -42,7 +42,7 @@ public class ShurikenCtrl : MonoBehaviour
             bMouseButtonDown = false;
         }
         // 터치를 누르고 있는동안
-        else if (bMouseButtonDown)
+        else if (bMouseButtonDown && touchUp != null)
         {
             // 손가락을 따라 이동시킴
 

@@ -277,7 +277,8 @@ public class UnityAdsHelper : MonoBehaviour
                     timeText.text = string.Empty;
 
                 }
-                // After a reset the stored count is 300 again, so the label reads 05:00.
+                // After a reset the stored count is 300 again, so the label reads 05:00 and the
+                // cleared timeText stays empty.
                 TextCreate(0, timeCountCoin);
 
                 ObscuredPrefs.Save();
@@ -309,8 +310,8 @@ public class UnityAdsHelper : MonoBehaviour
     }
 
     /// <summary>
-    /// Slot 0 also updates timeText, while slot 1 only updates its button label. Any other num
-    /// changes nothing.
+    /// Slot 0 also updates timeText while its cooldown runs, while slot 1 only updates its button
+    /// label. Any other num changes nothing.
     /// </summary>
     public void TextCreate(int num, int timeCount)
     {
@@ -327,7 +328,10 @@ public class UnityAdsHelper : MonoBehaviour
 
 
 
-            timeText.text = string.Format("{0:00}:{1:00}", minute, second);
+            if (ObscuredPrefs.GetBool("ADS" + num, false))
+            {
+                timeText.text = string.Format("{0:00}:{1:00}", minute, second);
+            }
         }
         else if (num == 1)
         {
@@ -341,7 +345,7 @@ public class UnityAdsHelper : MonoBehaviour
 
     /// <summary>
     /// With "NoAdsBuy" the reward is granted at once without an ad. Otherwise it waits for the
-    /// close callback.
+    /// close callback. Where no ad plays, the sound that AdsBtn muted comes back here.
     /// </summary>
     public void ShowRewardedAd()
     {
@@ -351,9 +355,14 @@ public class UnityAdsHelper : MonoBehaviour
             {
                 Supersonic.Agent.showRewardedVideo();
             }
+            else
+            {
+                Camera.main.GetComponent<AudioSource>().mute = false;
+            }
         }
         else
         {
+            Camera.main.GetComponent<AudioSource>().mute = false;
             if (adsNum == 0)
             {
                 ObscuredPrefs.SetBool("ADS" + adsNum, true);
@@ -386,7 +395,8 @@ public class UnityAdsHelper : MonoBehaviour
 
     /// <summary>
     /// Must run before the ad is shown. It records the slot and mutes the main camera's
-    /// AudioSource, which the close handler unmutes. Camera.main needs an AudioSource.
+    /// AudioSource, which the close handler unmutes, or ShowRewardedAd when no ad plays.
+    /// Camera.main needs an AudioSource.
     /// </summary>
     public void AdsBtn(int num)
     {

@@ -40,6 +40,9 @@ public class BattleSceneTests : GameTest
         other.position = new Vector3(1.5f, 1.5f, 0);
         var star = Stars().Single();
         float x = star.transform.position.x;
+        // A tap on the first touch is no throw.
+        Run("tap " + At(star), "wait 0.1");
+        Assert.Equal(-3.4f, star.transform.position.y, 3);
         Run("drag " + At(star) + " " + x.ToString(System.Globalization.CultureInfo.InvariantCulture) + " -2", "wait 0.1");
         Assert.Equal(x, star.transform.position.x, 3);
         Assert.True(star.transform.position.y > -2);

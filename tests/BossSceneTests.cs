@@ -36,6 +36,9 @@ public class BossSceneTests : GameTest
         var star = Stars()[0];
         var move = star.GetComponent<BossShurikenMove>();
         Assert.Equal(3, move.attackCount);
+        // A tap on the first touch is no throw.
+        Run("tap " + At(star), "wait 0.5");
+        Assert.Equal(-3.4f, star.transform.position.y, 3);
         Run("drag " + At(star) + " -1 -4.5", "wait 0.5");
         Assert.Equal(-4.5f, star.transform.position.y, 3);
         Assert.False(move.isStart);
@@ -213,6 +216,10 @@ public class BossSceneTests : GameTest
         Throw(Stars()[0], Live("ChangeMon")[0].transform.position);
         Run("wait 0.7");
         Assert.True(Boss("ChangeMon").hpBar[1].fillAmount < 1f);
+        // A baby brought to 0 hp fades out and is gone.
+        Boss("BabyChangeMon").HitDamage(200000L, null);
+        Run("wait 0.6");
+        Assert.Empty(Live("BabyChangeMon(Clone)"));
     }
 
     [Fact]

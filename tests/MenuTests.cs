@@ -328,6 +328,14 @@ public class MenuTests : GameTest
         log.GetStringBuilder().Clear();
         Open();
         Assert.Contains("no language table for de", log.ToString());
+
+        // Korean is kept as 9, its title background's index, and the next start restores it.
+        Run("click Localized.Korea");
+        Start();
+        log.GetStringBuilder().Clear();
+        Open();
+        Assert.Equal(9, ObscuredPrefs.GetInt("Language", 0));
+        Assert.Contains("no language table for ko-KR", log.ToString());
     }
 
     [Fact]
@@ -338,7 +346,7 @@ public class MenuTests : GameTest
         TimeManager.Instance.MiniGameTime = 2;
         string shown = Run("wait 1", "show");
         Assert.Contains("bossTimeText 3: COOLTIME 01:04", shown);
-        Assert.Contains("miniGameText: Cool Time 00:01", shown);
+        Assert.Contains("miniGameText: COOLTIME 00:01", shown);
         Assert.False(Find<BossTimeManager>().bossBtn[3].interactable);
         shown = Run("wait 64", "show");
         Assert.Contains("bossTimeText 3: ENTER", shown);

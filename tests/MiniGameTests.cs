@@ -78,7 +78,7 @@ public class MiniGameTests : GameTest
         shown = Run("click MiniGameManager.MainSceneMove", "wait 1.1", "show");
         Assert.Contains("== MainScene", shown);
         Assert.Contains("rubyText: 18", shown);
-        Assert.Contains("miniGameText: Cool Time 09:", shown);
+        Assert.Contains("miniGameText: COOLTIME 09:", shown);
         Assert.False(Find<MiniGameTimeManager>().miniGameBtn.interactable);
     }
 }

@@ -28,8 +28,11 @@ public class ServicesTests : GameTest
         ObscuredPrefs.SetInt("RUBY", 500);
         ObscuredPrefs.SetLong("COIN", 1000);
         ObscuredPrefs.SetInt("QuestBasicTimeCount", 500);
+        ObscuredPrefs.SetInt("RankTimeCount", 3600);
         Open();
         Assert.Contains("cloudNoticeText: CLOUD SAVE SUCCESS!", Run("click GoogleManager.Save", "show"));
+        // The saved game's played time, which a conflict compares, is the game's play time.
+        Assert.Equal(System.TimeSpan.FromHours(1), SavedGameClient.Files.Values.Single().TotalTimePlayed);
         string saved = System.Text.Encoding.Default.GetString(SavedGameClient.Files.Values.Single().Data);
         Assert.StartsWith("GDv1:LONG#COIN#1000@", saved);
         Assert.Contains("@INT#RUBY#500@", saved);
@@ -67,6 +70,8 @@ public class ServicesTests : GameTest
         Assert.Equal(7200, ObscuredPrefs.GetInt("CloudTime", 0));
     }
 
+    class EmptySlot : ISavedGameMetadata { public string Filename => "empty"; }
+
     [Fact]
     public void ALoadWithNoSavedGameChangesNothing()
     {
@@ -74,7 +79,15 @@ public class ServicesTests : GameTest
         Run("click GoogleManager.Load");
         Assert.Equal("MainScene", Host.SceneName);
         Assert.False(ObscuredPrefs.GetBool("CloudTimeBool", false));
-        Assert.True(Find<GoogleManager>().cloudLoadBtn.interactable);
+        var gm = Find<GoogleManager>();
+        Assert.True(gm.cloudLoadBtn.interactable);
+
+        // A picked slot that holds no saved game fails the load, and the notice can be closed.
+        gm.SavedGameSelected(SelectUIStatus.SavedGameSelected, new EmptySlot());
+        Assert.Equal("MainScene", Host.SceneName);
+        Assert.False(ObscuredPrefs.GetBool("CloudTimeBool", false));
+        Assert.True(gm.cloudNotice.interactable);
+        Assert.Equal("CLOUD SAVE FAILED…", gm.cloudNoticeText.text);
     }
 
     [Fact]
@@ -246,6 +259,7 @@ public class ServicesTests : GameTest
         Assert.Equal(rubies, ObscuredPrefs.GetInt("RUBY", 0));
         Run("wait 0.1");
         Assert.Equal(15, ObscuredPrefs.GetInt("RUBY", 0));
+        Assert.False(Camera.main.GetComponent<AudioSource>().mute);
     }
 
     [Theory]
