@@ -2750,8 +2750,7 @@ public class BattleManager : MonoBehaviour {
         // Starting a press on a star that is already flying, or on a monster, does nothing. Any
         // other collider is treated as a star to hold, so it must carry a ShurikenMove component.
         if (Input.GetMouseButtonDown(0)) {
-            Vector2 pi = cm.ScreenToWorldPoint(Input.mousePosition);
-            Vector2 p = new Vector2(pi.x, pi.y);
+            Vector2 p = cm.ScreenToWorldPoint(Input.mousePosition);
             touchUp = Physics2D.OverlapPoint(p);
             if (touchUp != null) {
                 if (touchUp.gameObject.layer == LayerMask.NameToLayer("FlyAfter")) {
