@@ -1094,8 +1094,8 @@ public class MainButton : MonoBehaviour {
         // The saved language index picks the transition prefab. Indexes 0, 3, 4 and 6, and any
         // value not listed, all use prefab 1. For example, language 5 loads "SMNinjaTransition 4"
         // and language 9 falls to the default.
-        string SceneNum = (ObscuredPrefs.GetInt("Language", 0)).ToString();
-        switch (SceneNum)
+        string language = (ObscuredPrefs.GetInt("Language", 0)).ToString();
+        switch (language)
         {          
             case "0":
                 effect = (GameObject)Resources.Load("Transitions/SMNinjaTransition 1");
