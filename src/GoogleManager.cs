@@ -291,7 +291,7 @@ public class GoogleManager : MonoBehaviour
         int throwCount = ObscuredPrefs.GetInt("RankThrowCount", 0);
         // RankTimeCount is truncated toward zero when cast to int, so fractional time is dropped
         // from the score.
-        int timeCount = (int)(float)TimeManager.Instance.RankTimeCount;
+        int timeCount = (int)TimeManager.Instance.RankTimeCount;
 
 
         int art = 0;
