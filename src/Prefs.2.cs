@@ -21,9 +21,9 @@ public partial class Prefs : MonoBehaviour
         {
             // The key is "BOOLShuriken" plus the index, with no padding, e.g. "BOOLShuriken7". It
             // defaults to locked when the key is absent.
-            bool shurikenLock = ObscuredPrefs.GetBool("BOOLShuriken" + i.ToString(), false);
+            bool unlocked = ObscuredPrefs.GetBool("BOOLShuriken" + i.ToString(), false);
 
-            if (shurikenLock == true)
+            if (unlocked == true)
             {
                 dogamImage[i].gameObject.SetActive(true);
                 dogamText[i].text = (i + 1) + ". " + shurikenName[i];
@@ -45,8 +45,8 @@ public partial class Prefs : MonoBehaviour
 
         for (int i = 0; i < dogamMonsterImage.Length; i++)
         {
-            bool shurikenLock = ObscuredPrefs.GetBool("BOOLMonster" + i.ToString(), false);
-            if (shurikenLock == true)
+            bool unlocked = ObscuredPrefs.GetBool("BOOLMonster" + i.ToString(), false);
+            if (unlocked == true)
             {
                 dogamMonsterImage[i].gameObject.SetActive(true);
                 dogamMonsterText[i].text = i + 1 + ". " + monsterName[i];
