@@ -68,21 +68,21 @@ public partial class Prefs : MonoBehaviour
         // no case matches.
         sm.BuyBTN();
 
-        int num = 0;
+        int index = 0;
 
         // Only characters 10 and 11 are read. Anything after them is ignored.
         if (prefs.Length >= 12)
         {
-            num = int.Parse(prefs.Substring(10, 2));
+            index = int.Parse(prefs.Substring(10, 2));
         }
         else
         {
-            num = int.Parse(prefs.Substring(10, 1));
+            index = int.Parse(prefs.Substring(10, 1));
         }
 
 
 
-        switch (num)
+        switch (index)
         {
             case 0:
                 // Each case reads the price table at the stored level and at level + 1, so every
