@@ -319,8 +319,7 @@ public partial class Prefs : MonoBehaviour
     public void ShurikenLevelUp2(long coin,long nextCoin, string lv, string damagePrfs, int arr, long damage)
     {
         // The coin balance is compared as a long, so prices beyond the int range still work.
-        ObscuredLong obscuredLong = ObscuredPrefs.GetLong("COIN", 0);
-        if ((long)obscuredLong >= coin)
+        if (ObscuredPrefs.GetLong("COIN", 0) >= coin)
         {
             // The coins are taken before the roll, so a failed upgrade still costs the full price.
             CountSubLong("COIN", coin);
@@ -345,7 +344,7 @@ public partial class Prefs : MonoBehaviour
 
                 // Level 99 is treated as the cap. The button is disabled so no further purchase
                 // can start from it.
-                if ((int)intLv >= 99)
+                if (intLv >= 99)
                 {
                     ShurikenButton[arr].interactable = false;
                     FullLevelShurikenInfoText(ShurikenLevelText[arr], ObscuredPrefs.GetInt(lv, 0), damage, arr);
