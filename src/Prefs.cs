@@ -401,11 +401,11 @@ public partial class Prefs : MonoBehaviour
     public void ShurikenTextUpdate(string lv, int arr, long damage, long coin)
     {
         //Lv를 선언하고 불러오는 값을 따라 값을 업데이트 시켜줌 
-        ObscuredInt num = ObscuredPrefs.GetInt(lv, 0);
+        ObscuredInt level = ObscuredPrefs.GetInt(lv, 0);
 
 
         //해당 수리검의 Lv이 99보다 크거나 같다면
-        if (num >= 99)
+        if (level >= 99)
         {
             //강화 버튼을 비활성화
             ShurikenButton[arr].interactable = false;
@@ -428,7 +428,7 @@ public partial class Prefs : MonoBehaviour
 
         // Saved levels start at 0 while the label starts at 1, so a saved 0 shows "LV 1" and a
         // saved 99 shows "LV 100".
-        levelText[arr].text = "LV " + ((int)num + 1).ToString();
+        levelText[arr].text = "LV " + (level + 1).ToString();
 
 
     }
