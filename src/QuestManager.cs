@@ -207,9 +207,9 @@ public class QuestManager : MonoBehaviour
         shurikenIntermediateText.text = count1 + "/ 200";
         shurikenAdvancedText.text = count2 + "/ 800";
 
-        shurikenBasicGageBar.fillAmount = (float)count0 / 50;
-        shurikenIntermediateGageBar.fillAmount = (float)count1 / 200;
-        shurikenAdvancedGageBar.fillAmount = (float)count2 / 800;
+        shurikenBasicGageBar.fillAmount = count0 / 50;
+        shurikenIntermediateGageBar.fillAmount = count1 / 200;
+        shurikenAdvancedGageBar.fillAmount = count2 / 800;
 
         // The button and its "off" overlay are always set together, so the overlay hides exactly
         // when the goal is met.
@@ -310,9 +310,9 @@ public class QuestManager : MonoBehaviour
         monsterIntermediateText.text = count1 + "/ 1200";
         monsterAdvancedText.text = count2 + "/ 4800";
 
-        monsterBasicGageBar.fillAmount = (float)count0 / 300;
-        monsterIntermediateGageBar.fillAmount = (float)count1 / 1200;
-        monsterAdvancedGageBar.fillAmount = (float)count2 / 4800;
+        monsterBasicGageBar.fillAmount = count0 / 300;
+        monsterIntermediateGageBar.fillAmount = count1 / 1200;
+        monsterAdvancedGageBar.fillAmount = count2 / 4800;
 
         if (count0 >= 300)
         {
@@ -405,9 +405,9 @@ public class QuestManager : MonoBehaviour
         throwIntermediateText.text = count1 + "/1600";
         throwAdvancedText.text = count2 + "/6400";
 
-        throwBasicGageBar.fillAmount = (float)count0 / 400;
-        throwIntermediateGageBar.fillAmount = (float)count1 / 1600;
-        throwAdvancedGageBar.fillAmount = (float)count2 / 6400;
+        throwBasicGageBar.fillAmount = count0 / 400;
+        throwIntermediateGageBar.fillAmount = count1 / 1600;
+        throwAdvancedGageBar.fillAmount = count2 / 6400;
 
         if (count0 >= 400)
         {
