@@ -365,12 +365,9 @@ public class BabyDino : MonoBehaviour
         hp -= dg;
 		bap.AudioSoundPlay();
 
-        // Float copies keep the ratio fractional, because long division would only give 0 or 1. A
+        // The float cast keeps the ratio fractional, because long division would only give 0 or 1. A
         // negative hp is clamped to 0 by Image.fillAmount.
-        float hp2 = hp;
-        float fullHp2 = fullHp;
-
-        hpBar[1].fillAmount = hp2 / fullHp2;
+        hpBar[1].fillAmount = (float)hp / fullHp;
 
         // Only the hit that takes hp to 0 or below lowers the count; stars that hit in the same
         // physics step, before the collider is off, find it dead already.
