@@ -107,16 +107,16 @@ public class Monster : MonoBehaviour
     {
         if (ObscuredPrefs.GetBool("AttackDouble", false))
         {
-            dg += (dg * ((int)damagePersent + (int)golddamagePersent + (int)artifactDamage + (int)artifactPublicDamage + 200)) / 100;
+            dg += (dg * (damagePersent + golddamagePersent + artifactDamage + artifactPublicDamage + 200)) / 100;
         }
         else
         {
-            dg += (dg * ((int)damagePersent + (int)golddamagePersent + (int)artifactDamage + (int)artifactPublicDamage)) / 100;
+            dg += (dg * (damagePersent + golddamagePersent + artifactDamage + artifactPublicDamage)) / 100;
         }
-        bool cri = Random.Range(0, 100) < (float)criticalPersent + (float)goldcriticalPersent + (int)artifactCriticalPersent;
+        bool cri = Random.Range(0, 100) < criticalPersent + goldcriticalPersent + artifactCriticalPersent;
         if (cri)
         {
-            dg += (dg * ((int)criticalDamage + (int)goldcriticalDamage + (int)artifactCriticalDamage)) / 100;
+            dg += (dg * (criticalDamage + goldcriticalDamage + artifactCriticalDamage)) / 100;
         }
         bm.UICreate(new Vector2(tr.position.x, tr.position.y + 0.5f), dg, cri);
         bm.BSM.ShurikenAttackSound();
