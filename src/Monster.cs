@@ -86,7 +86,7 @@ public class Monster : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        nowHp = hp - hp * (int)artifactMonsterHp / 100;
+        nowHp = hp - hp * artifactMonsterHp / 100;
         boxCollider.enabled = true;
     }
 
