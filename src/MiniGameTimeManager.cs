@@ -29,8 +29,8 @@ public class MiniGameTimeManager : MonoBehaviour {
             // For example, 25 gives 600 - 150 = 450, shown as 07:30.
             miniGameCoolTime = 600 - 600 * aratifactCoolTime / 100;
 
-            float mFindMinute = (float)Mathf.FloorToInt(miniGameCoolTime / 60);
-            float mFindSecond = (float)((int)miniGameCoolTime % 60);
+            float mFindMinute = Mathf.FloorToInt(miniGameCoolTime / 60);
+            float mFindSecond = miniGameCoolTime % 60;
             miniGameText.text = LanguageManager.Instance.GetTextValue("COOLTIME") + " " + string.Format("{0:00}:{1:00}", mFindMinute, mFindSecond);
         }
         else
@@ -39,7 +39,7 @@ public class MiniGameTimeManager : MonoBehaviour {
             // This shows the remaining seconds as mm:ss; the button is locked until the time
             // reaches 0.
             float mFindMinute = Mathf.FloorToInt(TimeManager.Instance.MiniGameTime / 60);
-            float mFindSecond = (float)TimeManager.Instance.MiniGameTime % 60;
+            float mFindSecond = TimeManager.Instance.MiniGameTime % 60;
             miniGameText.text = LanguageManager.Instance.GetTextValue("COOLTIME") + " " + string.Format("{0:00}:{1:00}", mFindMinute, mFindSecond);
             miniGameBtn.interactable = false;
         }
