@@ -22,10 +22,10 @@ public class BattleSoundManager : MonoBehaviour {
     private void StartSetting()
     {
         // A missing key means music is on.
-        bool bgmVolumeULong = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool("ISBGM", true);
-        if (bgmVolumeULong == false)
+        bool bgmVolume = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool("ISBGM", true);
+        if (bgmVolume == false)
         {
-            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool("ISBGM", bgmVolumeULong);
+            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool("ISBGM", bgmVolume);
             // Pause rather than Stop, so the track keeps its position.
             AS.Pause();
         }
