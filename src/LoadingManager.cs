@@ -15,14 +15,14 @@ public class LoadingManager : MonoBehaviour {
 	void Start () {
 	
 		// 0 is the main menu, 1 a battle, 2 the mini-game; with no saved value it falls back to 0.
-		int num = ObscuredPrefs.GetInt ("SceneNumber", 0);
-		if (num == 0) {
+		int sceneNumber = ObscuredPrefs.GetInt ("SceneNumber", 0);
+		if (sceneNumber == 0) {
 			// StartCoroutine runs the body up to its first yield at once, so ao is set before the
 			// first Update.
 			StartCoroutine (MainSceneLoad ());
-		} else if (num == 1) {
+		} else if (sceneNumber == 1) {
 			StartCoroutine (BattleSceneLoad ());
-		} else if (num == 2) {
+		} else if (sceneNumber == 2) {
 			StartCoroutine (MiniGameSceneLoad ());
 		}
 	}
