@@ -114,13 +114,13 @@ public class ShurikenCreate : MonoBehaviour
 
                 // The per-tag BOOL flag makes DogamCreate run only on the first ever creation of a
                 // shuriken with this tag.
-                var d = "BOOL" + createShuriken.tag;
-                var bools = ObscuredPrefs.GetBool(d, false);
+                var key = "BOOL" + createShuriken.tag;
+                var isDogam = ObscuredPrefs.GetBool(key, false);
 
-                if (bools == false)
+                if (isDogam == false)
                 {
-                    bools = true;
-                    ObscuredPrefs.SetBool(d, bools);
+                    isDogam = true;
+                    ObscuredPrefs.SetBool(key, isDogam);
                     ObscuredPrefs.Save();
                     pf.DogamCreate();
                 }
