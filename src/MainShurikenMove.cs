@@ -300,8 +300,8 @@ public class MainShurikenMove : MonoBehaviour {
                 int artifactFastGrow = ObscuredPrefs.GetInt("ArtifactFastGrow", 0);
                 // The roll is 1..100 and succeeds when the summed percent is strictly greater. A
                 // sum of 30 wins on 1..29, so 29%; a sum of 101 or more always wins.
-                int a = UnityEngine.Random.Range(1, 101);
-                if (itemFastGrow + artifactFastGrow > a)
+                int roll = UnityEngine.Random.Range(1, 101);
+                if (itemFastGrow + artifactFastGrow > roll)
                 {
                     // Even after a winning roll, the player's on/off setting can keep the normal
                     // outcome.
