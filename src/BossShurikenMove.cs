@@ -159,11 +159,11 @@ public class BossShurikenMove : MonoBehaviour
                 {
                     if (touchDown[i] != null)
                     {
-                        Vector2 a = new Vector2(touchDown[i].GetComponentInParent<Transform>().transform.position.x, touchDown[i].GetComponentInParent<Transform>().transform.position.y) - new Vector2(transform.position.x, transform.position.y);
+                        Vector2 toTarget = new Vector2(touchDown[i].GetComponentInParent<Transform>().transform.position.x, touchDown[i].GetComponentInParent<Transform>().transform.position.y) - new Vector2(transform.position.x, transform.position.y);
                         // The first non-null entry in the returned array becomes the target, not a
                         // distance-sorted pick. Random.Range with ints excludes the max, so the
                         // spin flag is 0 or 1.
-                        Num(true, a.normalized, Random.Range(0, 2));
+                        Num(true, toTarget.normalized, Random.Range(0, 2));
                         // Returning here stops the wall branch below from running on the same
                         // trigger.
                         touchDown = null;
@@ -198,8 +198,8 @@ public class BossShurikenMove : MonoBehaviour
                     if (touchDown[i] != null)
                     {
                         // The direction is normalized so travel speed depends only on attackSpeed.
-                        Vector2 a = new Vector2(touchDown[i].GetComponentInParent<Transform>().transform.position.x, touchDown[i].GetComponentInParent<Transform>().transform.position.y) - new Vector2(transform.position.x, transform.position.y);
-                        Num(true, a.normalized, Random.Range(0, 2));
+                        Vector2 toTarget = new Vector2(touchDown[i].GetComponentInParent<Transform>().transform.position.x, touchDown[i].GetComponentInParent<Transform>().transform.position.y) - new Vector2(transform.position.x, transform.position.y);
+                        Num(true, toTarget.normalized, Random.Range(0, 2));
                         touchDown = null;
                         return;
                     }
