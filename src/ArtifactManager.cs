@@ -132,14 +132,14 @@ public class ArtifactManager : MonoBehaviour {
         if(ObscuredPrefs.GetInt("RUBY", 0) >= 200) {
             pf.CountSub("RUBY", 200);
             pf.RubyTextUpdate();
-            bool isBreak = true;
+            bool isDrawing = true;
             // This first roll is always overwritten inside the loop before it is read.
             int rand = UnityEngine.Random.Range(0, artifactSprite.Length);
             sm.LevelUpSound();
             // Slots are scanned in order. If the rolled type is already owned, that slot levels
             // up. If the roll reaches an empty slot first, the type is placed there, so filled
             // slots always precede empty ones.
-            while(isBreak) {
+            while(isDrawing) {
                 rand = UnityEngine.Random.Range(0, artifactSprite.Length);
                 for(int i = 0; i < artifactSprite.Length; i++) {
                     if(ObscuredPrefs.GetInt("Artifact" + i, 1000) == rand) {
@@ -158,7 +158,7 @@ public class ArtifactManager : MonoBehaviour {
                             // The button is checked only after a level-up, because a new placement
                             // starts at level 0 and cannot complete the set.
                             if(AllFullLev()) artifactBtn.interactable = false;
-                            isBreak = false;
+                            isDrawing = false;
                             break;
                         }
                     } else if(ObscuredPrefs.GetInt("Artifact" + i, 1000) == 1000) {
@@ -167,7 +167,7 @@ public class ArtifactManager : MonoBehaviour {
                         ArtifactPrefs(ObscuredPrefs.GetInt("Artifact" + i, 1000), ObscuredPrefs.GetInt("ArtifactD" + i, 0));
                         ArtifactPanel();
                         ArtifactDogamOn(rand);
-                        isBreak = false;
+                        isDrawing = false;
                         break;
                     }
                 }
