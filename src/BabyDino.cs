@@ -365,8 +365,8 @@ public class BabyDino : MonoBehaviour
         hp -= dg;
 		bap.AudioSoundPlay();
 
-        // The float cast keeps the ratio fractional, because long division would only give 0 or 1. A
-        // negative hp is clamped to 0 by Image.fillAmount.
+        // The float cast keeps the ratio fractional, because long division would only give 0 or
+        // 1. A negative hp is clamped to 0 by Image.fillAmount.
         hpBar[1].fillAmount = (float)hp / fullHp;
 
         // Only the hit that takes hp to 0 or below lowers the count; stars that hit in the same

@@ -497,8 +497,6 @@ public class Localized : MonoBehaviour
     }
 
 
-    static Dictionary<string, int> ls;
-
     /// <summary>
     /// Korean's Language index is 9, the index of its title background.
     /// </summary>

@@ -129,8 +129,6 @@ public class MainButton : MonoBehaviour {
     Color greenColor = new Color(170f / 255f, 1, 163f / 255f);
     Color redColor = new Color(170f / 255f, 101f / 255f, 101f / 255f);
 
-    private static Dictionary<string, int> lt;
-
 
     void Awake()
     {

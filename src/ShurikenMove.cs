@@ -11,8 +11,6 @@ public class ShurikenMove : MonoBehaviour
     public int attackCount = 1;
     public Collider2D[] touchDown;
     private BattleManager bm; // 전투관리자
-    private static Dictionary<string, int> jr;
-
 
     private ObscuredFloat attackSpeed = 8f;
     public bool isStart;
