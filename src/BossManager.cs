@@ -724,8 +724,7 @@ public class BossManager : MonoBehaviour
         }
         if (Input.GetMouseButtonDown(0))
         {
-            Vector2 _temp = cm.ScreenToWorldPoint(Input.mousePosition);
-            Vector2 touchOverlapPos = new Vector2(_temp.x, _temp.y);
+            Vector2 touchOverlapPos = cm.ScreenToWorldPoint(Input.mousePosition);
             touchUp = Physics2D.OverlapPoint(touchOverlapPos);
             if (touchUp != null)
             {

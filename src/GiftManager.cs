@@ -62,7 +62,6 @@ public class GiftManager : MonoBehaviour
     {
         for (int i = 0; i < giftBtn.Length; i++)
         {
-            ObscuredBool obb = ObscuredPrefs.GetBool("Gift" + i, false);
             if (ObscuredPrefs.GetBool("Gift" + i, false) == false)
             {
                 giftBtn[i].interactable = true;
